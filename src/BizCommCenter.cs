@@ -2,8 +2,8 @@
 
 namespace MemberClient
 {
-    using IxverenComm.library;
-    using IxverenComm.message;
+    using HolyskyComm.library;
+    using HolyskyComm.message;
     using Newtonsoft.Json;
     using System;
     using System.Data;

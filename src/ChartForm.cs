@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Threading;
 using System.
 Windows.Forms;
-using DockForm;
+using WeifenLuo.WinFormsUI.Docking;
 using HolyskyChart;
 using HolyskyComm.library;
 using HolyskyComm.message;

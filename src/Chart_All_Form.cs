@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using DockForm;
+using WeifenLuo.WinFormsUI.Docking;
 using StockChart.DataSource;
 using HolyskyChart;
 using StockChart.Finance;

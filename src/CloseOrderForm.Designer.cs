@@ -7,7 +7,7 @@ using HolyskyComm;
 using HolyskyComm.library;
 using HolyskyComm.message;
 using HolyskyComm.tool;
-using HolyskyComm.tool.winsock;
+using DockForm = WeifenLuo.WinFormsUI.Docking;
 
 namespace MemberClient
 {

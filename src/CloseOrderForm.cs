@@ -9,8 +9,7 @@ using HolyskyComm;
 using HolyskyComm.library;
 using HolyskyComm.message;
 using HolyskyComm.tool;
-using HolyskyComm.tool.winsock;
-using DockForm;
+using DockForm = WeifenLuo.WinFormsUI.Docking;
 
 namespace MemberClient
 {

@@ -5,7 +5,8 @@ using System.Data;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
-using DockForm;
+using DockForm = WeifenLuo.WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking;
 using HolyskyComm.message;
 using HolyskyComm.tool;
 

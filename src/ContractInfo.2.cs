@@ -8,6 +8,16 @@ namespace MemberClient
     // 数组链表  
     public class ContractArrayList : ArrayList
     {
+        // 按商品类型枚举
+        public new IEnumerator<ContractInfo> GetEnumerator()
+        {
+            IEnumerator e = base.GetEnumerator();
+            while (e.MoveNext())
+            {
+                yield return (ContractInfo)e.Current;
+            }
+        }
+
         // 线程安全包含
         public Boolean ContainLock(Int64 id)
         {

@@ -4,7 +4,7 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
-using DockForm;
+using WeifenLuo.WinFormsUI.Docking;
 using HolyskyComm;
 using HolyskyComm.message;
 using HolyskyComm.library;

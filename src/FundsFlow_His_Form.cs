@@ -1,4 +1,4 @@
-using DockForm;
+using DockForm = WeifenLuo.WinFormsUI.Docking;
 using HolyskyComm.message;
 using HolyskyComm.library;
 using HolyskyComm.tool;

@@ -5,9 +5,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using HolyskyComm;
 using HolyskyComm.message;
-using HolyskyComm.bizmodel;
 using HolyskyComm.library;
-using DockForm;
+using WeifenLuo.WinFormsUI.Docking;
 using HolyskyComm.tool;
 
 namespace MemberClient

@@ -8,7 +8,6 @@ using System.Text;
 using Microsoft.Office.Interop.Excel;
 using Microsoft.VisualBasic;
 using System.Data.SqlClient;
-using IxverenComm.library.file;
 using System.Threading;
 using System.Globalization;
 
@@ -315,19 +314,19 @@ using System.Globalization;
         /// 线程安全操作
         /// </summary>
         /// <returns></returns>
-        public IxverenComm.library.HSMessageStruct Dequeue()
+        public HolyskyComm.library.HSMessageStruct Dequeue()
         {
             // Takes the first element and removes it under SyncRoot; returns null when the list is
             // empty or the element is not an HSMessageStruct.
             lock (SyncRoot)
             {
-                IxverenComm.library.HSMessageStruct msgst = null;
+                HolyskyComm.library.HSMessageStruct msgst = null;
 
                 try
                 {
                     if (Count > 0)
                     {
-                        msgst = this[0] as IxverenComm.library.HSMessageStruct;
+                        msgst = this[0] as HolyskyComm.library.HSMessageStruct;
                         Remove(msgst);
                     }
                 }
@@ -352,8 +351,8 @@ using System.Globalization;
             {
                 for (int i = 0; i < Count; i++)
                 {
-                    IxverenComm.library.HSMessageStruct obj =
-                        this[i] as IxverenComm.library.HSMessageStruct;
+                    HolyskyComm.library.HSMessageStruct obj =
+                        this[i] as HolyskyComm.library.HSMessageStruct;
 
                     // Entries are matched by a key built from g_MsgFormat_Post with MsgId and
                     // Sender.
@@ -377,8 +376,8 @@ using System.Globalization;
             for (int i = 0; i < this.Count; i++)
             {
 
-                IxverenComm.library.HSMessageStruct obj =
-                    this[i] as IxverenComm.library.HSMessageStruct;
+                HolyskyComm.library.HSMessageStruct obj =
+                    this[i] as HolyskyComm.library.HSMessageStruct;
 
 
                 if (string.Format(GlobalInfo.g_MsgFormat_Post, obj.MsgId, obj.Sender).Equals(key))
@@ -395,15 +394,15 @@ using System.Globalization;
         /// </summary>
         /// <param name="key"></param>
         /// <returns></returns>
-        public IxverenComm.library.HSMessageStruct GetLock(string key)
+        public HolyskyComm.library.HSMessageStruct GetLock(string key)
         {
-            IxverenComm.library.HSMessageStruct message = null;
+            HolyskyComm.library.HSMessageStruct message = null;
             lock (SyncRoot)
             {
                 for (int i = 0; i < Count; i++)
                 {
-                    IxverenComm.library.HSMessageStruct obj =
-                        this[i] as IxverenComm.library.HSMessageStruct;
+                    HolyskyComm.library.HSMessageStruct obj =
+                        this[i] as HolyskyComm.library.HSMessageStruct;
                     if (string.Format(GlobalInfo.g_MsgFormat_Post, obj.MsgId, obj.Sender).Equals(key))
                     {
                         // A copy is returned, so changes by the caller do not alter the cached
@@ -426,8 +425,8 @@ using System.Globalization;
             {
                 for (int i = 0; i < Count; i++)
                 {
-                    IxverenComm.library.HSMessageStruct obj =
-                        this[i] as IxverenComm.library.HSMessageStruct;
+                    HolyskyComm.library.HSMessageStruct obj =
+                        this[i] as HolyskyComm.library.HSMessageStruct;
                     if (string.Format(GlobalInfo.g_MsgFormat_Post, obj.MsgId, obj.Sender).Equals(key))
                     {
                         // Only the first matching entry is removed.
@@ -444,7 +443,7 @@ using System.Globalization;
         /// 线程安全操作
         /// </summary>
         /// <param name="obj"></param>
-        public void AddLock(IxverenComm.library.HSMessageStruct obj)
+        public void AddLock(HolyskyComm.library.HSMessageStruct obj)
         {
             lock (SyncRoot)
             {

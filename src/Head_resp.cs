@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
-using IxverenComm.library;
-using IxverenComm.library.file;
-using IxverenComm.library.communication;
+using HolyskyComm.library;
 
 namespace MemberClient
 {

@@ -1,7 +1,7 @@
-using DockForm;
-using IxverenComm.library;
-using IxverenComm.message;
-using IxverenComm.tool;
+using WeifenLuo.WinFormsUI.Docking;
+using HolyskyComm.library;
+using HolyskyComm.message;
+using HolyskyComm.tool;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

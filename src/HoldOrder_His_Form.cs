@@ -5,15 +5,10 @@ using System.Data;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
-using DockForm;
-using IxverenComm.definition;
-using IxverenComm.library;
-using IxverenComm.message;
-using IxverenComm.source;
-using IxverenComm.tool;
-using IxverenComm.configcomm;
-using MemberClient.source.Control;
-using MemberClient.source.Form;
+using WeifenLuo.WinFormsUI.Docking;
+using HolyskyComm.library;
+using HolyskyComm.message;
+using HolyskyComm.tool;
 
 namespace MemberClient
 {

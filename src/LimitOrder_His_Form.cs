@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using HolyskyComm.message;
 using HolyskyComm.library;
 using HolyskyComm.tool;
-using DockForm;
+using WeifenLuo.WinFormsUI.Docking;
 
 namespace MemberClient
 {

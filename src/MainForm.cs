@@ -7,14 +7,14 @@ using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
-using DockForm;
+using DockForm = WeifenLuo.WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking;
 using HolyskyComm;
 using HolyskyComm.library;
 using HolyskyComm.message;
 using HolyskyComm.tool;
 using WebSocket4Net;
 using MemberClient.Resources;
-using HolyskyComm.match;
 using MemberClient.Windows.text;
 namespace MemberClient
 {
@@ -2653,6 +2653,7 @@ namespace MemberClient
             this.dockPanel_main.ShowDocumentIcon = true;
             this.dockPanel_main.Size = new System.Drawing.Size(987, 624);
             this.dockPanel_main.TabIndex = 0;
+            this.dockPanel_main.Theme = new PlainTheme();
             // 
             // timer_reconnect
             // 

@@ -1,6 +1,5 @@
 using System.Collections;
-using IxverenComm.library;
-using IxverenComm.library.communication;
+using HolyskyComm.library;
 
 
 namespace MemberClient

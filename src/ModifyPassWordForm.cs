@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using IxverenComm.message;
-using IxverenComm.library;
+using HolyskyComm.message;
+using HolyskyComm.library;
 
 
 namespace MemberClient

@@ -3,8 +3,8 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using IxverenComm.message;
-using IxverenComm.library;
+using HolyskyComm.message;
+using HolyskyComm.library;
 using System.Data;
 namespace MemberClient
 {

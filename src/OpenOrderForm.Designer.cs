@@ -1,3 +1,4 @@
+using DockForm = WeifenLuo.WinFormsUI.Docking;
 namespace MemberClient
 {
     partial class OpenOrderForm
@@ -34,7 +35,7 @@ namespace MemberClient
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle4 = new System.Windows.Forms.DataGridViewCellStyle();
             this.menu_view = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.menuitem_refresh = new System.Windows.Forms.ToolStripMenuItem();
-            this.ntLoadingCircle = new IxverenComm.tool.HSLoadingCircle();
+            this.ntLoadingCircle = new HolyskyComm.tool.HSLoadingCircle();
             this.view_main = new System.Windows.Forms.DataGridView();
             this.menu_view.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.view_main)).BeginInit();
@@ -68,7 +69,7 @@ namespace MemberClient
             this.ntLoadingCircle.RotationSpeed = 100;
             this.ntLoadingCircle.Size = new System.Drawing.Size(530, 340);
             this.ntLoadingCircle.SpokeThickness = 2;
-            this.ntLoadingCircle.StylePreset = IxverenComm.tool.HSLoadingCircle.StylePresets.MacOSX;
+            this.ntLoadingCircle.StylePreset = HolyskyComm.tool.HSLoadingCircle.StylePresets.MacOSX;
             this.ntLoadingCircle.TabIndex = 9;
             this.ntLoadingCircle.Visible = false;
             // 
@@ -153,7 +154,7 @@ namespace MemberClient
 
         private System.Windows.Forms.ContextMenuStrip menu_view;
         private System.Windows.Forms.ToolStripMenuItem menuitem_refresh;
-        private IxverenComm.tool.HSLoadingCircle ntLoadingCircle;
+        private HolyskyComm.tool.HSLoadingCircle ntLoadingCircle;
         private System.Windows.Forms.DataGridView view_main;
     }
 }

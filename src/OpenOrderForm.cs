@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
+using DockForm = WeifenLuo.WinFormsUI.Docking;
 
 namespace MemberClient
 {
@@ -15,7 +16,7 @@ namespace MemberClient
         /// <summary>
         /// 客户端消息对象
         /// </summary>
-        private IxverenComm.message.HSMessageClient m_oMessageClient = new IxverenComm.message.HSMessageClient();
+        private HolyskyComm.message.HSMessageClient m_oMessageClient = new HolyskyComm.message.HSMessageClient();
 
         /// <summary>
         /// 用户身份标识
@@ -112,7 +113,7 @@ namespace MemberClient
                 // The handler is attached before Connect and Subscibe so that no reply or
                 // published message arriving right after the connection is missed.
                 m_oMessageClient.MessageReceived += Message_MessageReceived;
-                m_oMessageClient.Connect(IxverenComm.message.HSMessageServer.ServerSite);
+                m_oMessageClient.Connect(HolyskyComm.message.HSMessageServer.ServerSite);
                 // Both subscriptions use the same second argument 7 and differ only in the first,
                 // which matches the message ids 7 and 15 handled in MsgResponse.
                 var strTopic = string.Format(GlobalInfo.g_MsgFormat_Post, 7, 7);
@@ -278,7 +279,7 @@ namespace MemberClient
                 #region 设置列头选择器
                 // The selector object is not kept in a field; it is expected to stay alive through
                 // the handlers it attaches to the grid.
-                new IxverenComm.tool.HSDataGridViewColumnSelector(view_main);
+                new HolyskyComm.tool.HSDataGridViewColumnSelector(view_main);
                 #endregion
 
                 //设置不自动生成列
@@ -446,10 +447,10 @@ namespace MemberClient
             try
             {
                 #region 构造查询指令
-                IxverenComm.library.HSMessageStruct hsMessageInit = new IxverenComm.library.HSMessageStruct();
+                HolyskyComm.library.HSMessageStruct hsMessageInit = new HolyskyComm.library.HSMessageStruct();
                 // Message id 11005 must match the case in MsgResponse that consumes the reply; the
                 // reply is expected with type Opened, not Response.
-                hsMessageInit.Sign = string.Format(GlobalInfo.g_MsgFormat, 11005, (int)IxverenComm.library.enHSMessageType.Request, GlobalInfo.g_iMsgQuantity);
+                hsMessageInit.Sign = string.Format(GlobalInfo.g_MsgFormat, 11005, (int)HolyskyComm.library.enHSMessageType.Request, GlobalInfo.g_iMsgQuantity);
                 hsMessageInit.Sender = m_szIdentity;
                 hsMessageInit.Receiver = Program.g_BizComm.ServiceIdentity;
 
@@ -559,11 +560,11 @@ namespace MemberClient
         /// <summary>
         /// 订阅消息返回
         /// </summary>
-        public void Message_MessageReceived(object sender, IxverenComm.message.MessageEventArgs e)
+        public void Message_MessageReceived(object sender, HolyskyComm.message.MessageEventArgs e)
         {
             try
             {
-                var messageStruct = e.Message.Annex as IxverenComm.library.HSMessageStruct;
+                var messageStruct = e.Message.Annex as HolyskyComm.library.HSMessageStruct;
                 GlobalInfo.Del_MessageResponse fun_Response = MsgResponse;
                 // Messages arrive off the UI thread and are marshalled with BeginInvoke; before
                 // the handle exists, or after it is destroyed, the message is dropped.
@@ -581,7 +582,7 @@ namespace MemberClient
         /// <summary>
         /// msg消息返回
         /// </summary>
-        public void MsgResponse(IxverenComm.library.HSMessageStruct msg)
+        public void MsgResponse(HolyskyComm.library.HSMessageStruct msg)
         {
             try
             {
@@ -589,7 +590,7 @@ namespace MemberClient
                 {
                     #region 成交订阅
                     case 7:
-                        if (msg.MsgType == IxverenComm.library.enHSMessageType.Response)
+                        if (msg.MsgType == HolyskyComm.library.enHSMessageType.Response)
                         {
                             LimitOrderTradeInfo oTradeInfo = msg.Content as LimitOrderTradeInfo;
                             // Only trades that open a position trigger a reload, and only when the
@@ -608,7 +609,7 @@ namespace MemberClient
 
                     #region 转仓
                     case 15: //风险
-                        if (msg.MsgType == IxverenComm.library.enHSMessageType.Response)
+                        if (msg.MsgType == HolyskyComm.library.enHSMessageType.Response)
                         {
                             RefreshOpenOrderData(false);
                         }
@@ -617,7 +618,7 @@ namespace MemberClient
 
                     #region 查询请求
                     case 11005:
-                        if (msg.MsgType == IxverenComm.library.enHSMessageType.Opened)
+                        if (msg.MsgType == HolyskyComm.library.enHSMessageType.Opened)
                         {
                             // Any content that is not a DataTable is ignored and the current grid
                             // is kept, but the spinner is still hidden below.

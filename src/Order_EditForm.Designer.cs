@@ -1,4 +1,4 @@
-using MemberClient.Control;
+using MemberClient.Controls;
 
 namespace MemberClient
 {

@@ -6,11 +6,8 @@ using System.Drawing;
 using HolyskyComm;
 using HolyskyComm.library;
 using HolyskyComm.message;
-using HolyskyComm.helper;
-using HolyskyComm.protocal;
-using HolyskyComm.control;
 
-using MemberClient.Control;
+using MemberClient.Controls;
 
 namespace MemberClient
 {

@@ -2,6 +2,7 @@ namespace MemberClient
 {
     using HolyskyComm.library;
     using HolyskyComm.message;
+    using MemberClient.Controls;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
@@ -486,7 +487,7 @@ namespace MemberClient
             this.ch_wght.Text = "实际重量(KG)";
             this.ch_wght.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this.ch_wght.Width = 100;
-            this.imglst.ImageStream = (System.Windows.Forms.ImageListStreamer)resources.GetObject("imglst.ImageStream");
+            this.imglst.Images.AddRange(new System.Drawing.Image[] { new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16) });
             this.imglst.TransparentColor = System.Drawing.Color.Transparent;
             this.imglst.Images.SetKeyName(0, "");
             this.imglst.Images.SetKeyName(1, "");

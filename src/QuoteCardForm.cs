@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using HolyskyComm;
 using HolyskyComm.library;
 using HolyskyComm.message;
+using DockForm = WeifenLuo.WinFormsUI.Docking;
 
 namespace MemberClient
 {

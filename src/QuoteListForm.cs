@@ -3,12 +3,11 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using DockForm;
+using WeifenLuo.WinFormsUI.Docking;
 using HolyskyComm.tool;
 using HolyskyComm.library;
 using HolyskyComm.message;
 using System.Drawing.Drawing2D;
-using MemberClient.Properties;
 using System.ComponentModel;
 using System.Reflection;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using IxverenComm.library.communication;
 namespace MemberClient
 {
     /// <summary>

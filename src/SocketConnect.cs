@@ -1,4 +1,4 @@
-using IxverenComm.library;
+using HolyskyComm.library;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -16,7 +16,7 @@ namespace MemberClient
         /// <summary>
         /// 消息客户端
         /// </summary>
-        private IxverenComm.message.HSMessageClient m_oMessageClient;
+        private HolyskyComm.message.HSMessageClient m_oMessageClient;
         // 服务标识
         public string ServiceIdentity { get; set; }
 
@@ -53,12 +53,12 @@ namespace MemberClient
                 ServiceIdentity = ToString();
 
                 // 实例消息客户端
-                m_oMessageClient = new IxverenComm.message.HSMessageClient();
+                m_oMessageClient = new HolyskyComm.message.HSMessageClient();
                 m_oMessageClient.Identity = ServiceIdentity; // 消息客户端标识
-                m_oMessageClient.ServiceSite = IxverenComm.message.HSMessageServer.ServerSite; // 服务端标识
+                m_oMessageClient.ServiceSite = HolyskyComm.message.HSMessageServer.ServerSite; // 服务端标识
                 // Requests from the server side arrive through this handler; MsgRequest acts on
                 // reconnect and close commands.
-                m_oMessageClient.MessageReceived += new EventHandler<IxverenComm.message.MessageEventArgs>(Message_MessageReceived); // 消息接收
+                m_oMessageClient.MessageReceived += new EventHandler<HolyskyComm.message.MessageEventArgs>(Message_MessageReceived); // 消息接收
 
                 #region 在报价对象中添加监听函数  2014-4-25
                 // The quote manager's interval is set to 500 ms before it is initialized or fed
@@ -102,7 +102,7 @@ namespace MemberClient
         /// </summary>
         private void Instance_ReceivedQuoteEvent(Quote quote)
         {
-            IxverenComm.library.HSMessageStruct oMessageStruct = new IxverenComm.library.HSMessageStruct();
+            HolyskyComm.library.HSMessageStruct oMessageStruct = new HolyskyComm.library.HSMessageStruct();
             // 织入业务消息标识
             oMessageStruct.Sign = string.Format(GlobalInfo.g_MsgFormat_Post, (int)EnHSCRMMsgKind.EC_Quote, (int)EnPostMode.PM_MessageQueue);
             // 发送者
@@ -180,7 +180,7 @@ namespace MemberClient
         /// </summary>
         /// <param name="sender">发送者</param>
         /// <param name="e">消息事件参数</param>
-        private void Message_MessageReceived(object sender, IxverenComm.message.MessageEventArgs e)
+        private void Message_MessageReceived(object sender, HolyskyComm.message.MessageEventArgs e)
         {
             try
             {
@@ -383,7 +383,7 @@ namespace MemberClient
                 {
                     if (m_arrSocketResp.Count > 0)
                     {
-                        IxverenComm.library.HSMessageStruct oMessageStruct_Recv = m_arrSocketResp[0] as HSMessageStruct;
+                        HolyskyComm.library.HSMessageStruct oMessageStruct_Recv = m_arrSocketResp[0] as HSMessageStruct;
                         if (oMessageStruct_Recv != null)
                         {
                             // The item is removed by Sign before it is processed. An exception

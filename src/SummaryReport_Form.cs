@@ -4,8 +4,8 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.Reporting.WinForms;
-using IxverenComm.message;
-using IxverenComm.library;
+using HolyskyComm.message;
+using HolyskyComm.library;
 
 namespace MemberClient
 {

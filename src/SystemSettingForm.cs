@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
-using HolyskyComm.common;
 using HolyskyComm.library;
 using HolyskyComm.message;
 

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using DockForm;
+using WeifenLuo.WinFormsUI.Docking;
 using HolyskyComm.library;
 using HolyskyComm.message;
 using HolyskyChart;

@@ -6,8 +6,8 @@ using System.Windows.Forms;
 using HolyskyComm;
 using HolyskyComm.library;
 using HolyskyComm.message;
-using HolyskyComm.config;
 using HolyskyComm.tool;
+using DockForm = WeifenLuo.WinFormsUI.Docking;
 
 namespace MemberClient
 {

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using HolyskyComm.library;
 using HolyskyComm.message;
 using HolyskyComm.tool;
+using DockForm = WeifenLuo.WinFormsUI.Docking;
 
 namespace MemberClient
 {

@@ -5,7 +5,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using HolyskyComm.message;
-using HolyskyComm.UI;
 using HolyskyComm.library;
 using Microsoft.Reporting.WinForms;
 

@@ -1,3 +1,4 @@
+using DockForm = WeifenLuo.WinFormsUI.Docking;
 namespace MemberClient
 {
     partial class WarehouseReceiptOutStorageForm

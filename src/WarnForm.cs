@@ -11,6 +11,7 @@ using HolyskyComm.message;
 using HolyskyComm.library;
 using System.Reflection;
 using HolyskyComm.tool;
+using DockForm = WeifenLuo.WinFormsUI.Docking;
 
 namespace MemberClient
 {

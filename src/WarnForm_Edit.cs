@@ -5,9 +5,9 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.IO;
 
-using IxverenComm;
-using IxverenComm.library;
-using IxverenComm.message;
+using HolyskyComm;
+using HolyskyComm.library;
+using HolyskyComm.message;
 
 namespace MemberClient
 {
@@ -284,7 +284,7 @@ namespace MemberClient
         }
 
 
-        public void MsgResponse(IxverenComm.library.HSMessageStruct msg)
+        public void MsgResponse(HolyskyComm.library.HSMessageStruct msg)
         {
             try
             {
