@@ -58,12 +58,13 @@ namespace MemberClient
             this.ccc_contractinfo.IsShowContractPrice = true;
             this.ccc_contractinfo.IsShowOrderPrice = true;
             this.ccc_contractinfo.IsShowPriceDetatil = true;
-            this.ccc_contractinfo.IsShowRightMenu = false;
+            this.ccc_contractinfo.IsShowRightMenu = true;
             this.ccc_contractinfo.Location = new System.Drawing.Point(0, 0);
             this.ccc_contractinfo.Margin = new System.Windows.Forms.Padding(0);
             this.ccc_contractinfo.Name = "ccc_contractinfo";
             this.ccc_contractinfo.Size = new System.Drawing.Size(208, 474);
             this.ccc_contractinfo.TabIndex = 0;
+            this.ccc_contractinfo.SubmitOrderEvent += new ChartContractCard.Del_SubmitOrder(this.ccc_contractinfo_SubmitOrderEvent);
             // 
             // ChartContractForm
             // 

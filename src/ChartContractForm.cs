@@ -100,6 +100,23 @@ namespace MemberClient
             }
         }
 
+        /// <summary>
+        /// 点击报价牌上的价格或右键买入/卖出：以该商品、方向与价格打开下单窗体
+        /// </summary>
+        private void ccc_contractinfo_SubmitOrderEvent(OrderSubmitInfo e)
+        {
+            try
+            {
+                Order_EditForm dialog = new Order_EditForm();
+                dialog.m_oOrderSubmitInfo = e;
+                dialog.ShowDialog(this);
+            }
+            catch (Exception ex)
+            {
+                Program.g_HSLog.Write(ex);
+            }
+        }
+
         #endregion
 
         #region IFormSetting 成员

@@ -8,7 +8,7 @@ using HolyskyComm;
 using HolyskyComm.library;
 using HolyskyComm.message;
 using HolyskyComm.tool;
-using DockForm;
+using WeifenLuo.WinFormsUI.Docking;
 
 namespace MemberClient
 {
@@ -238,7 +238,9 @@ namespace MemberClient
             {
                 // 保留当前选中的委托单
                 string szSelNumber = SelOrderNumber;
-                DataTable dt = m_dtViewTable.Copy();
+                // 表格始终绑定同一张显示表,只替换其中的行(重新绑定会使 Mono 的表格丢掉自动生成的列)
+                DataTable dt = m_dtViewTable;
+                dt.BeginLoadData();
                 dt.Rows.Clear();
                 foreach (DataRow dr in DataTable_Source.Select("1=1", MyKeys.LimitOrder_ordertime + " desc"))
                 {
@@ -308,7 +310,7 @@ namespace MemberClient
                     }
                     dt.Rows.Add(drAdd);
                 }
-                view_main.DataSource = dt;
+                dt.EndLoadData();
 
                 foreach (DataGridViewRow row in view_main.Rows)
                 {
@@ -418,8 +420,10 @@ namespace MemberClient
                         return;
                     }
                 }
+                // 与下单相同,"下单前确认"打开时先确认
                 string szAsk = listNumber.Count == 1 ? string.Format("您确定撤销委托单{0}?", listNumber[0]) : string.Format("您确定撤销选中的{0}张委托单?", listNumber.Count);
-                if (MessageBox.Show(this, szAsk, "提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) != DialogResult.OK)
+                if (GlobalInfo.g_oAccountLocalSystemInfo.m_bIsOrderPreConfirm
+                    && MessageBox.Show(this, szAsk, "提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) != DialogResult.OK)
                 {
                     return;
                 }

@@ -176,7 +176,7 @@ namespace MemberClient
                         break;
                     case (int)enumProtocol.enum_S2C_HoldOrder:
                         DataTable dtHoldOrder = msg.Content as DataTable;
-                        lock (GlobalInfo.g_dtHoldOrder)
+                        lock (typeof(MyCache))
                         {
                             if (dtHoldOrder != null && dtHoldOrder.Rows.Count > 0)
                                 GlobalInfo.g_dtHoldOrder = dtHoldOrder.Copy();
@@ -186,7 +186,7 @@ namespace MemberClient
                         break;
                     case (int)enumProtocol.enum_S2C_LimitOrder:
                         DataTable dtLimitOrder = msg.Content as DataTable;
-                        lock (GlobalInfo.g_dtLimitOrder)
+                        lock (typeof(MyCache))
                         {
                             if (dtLimitOrder != null && dtLimitOrder.Rows.Count > 0)
                                 GlobalInfo.g_dtLimitOrder = dtLimitOrder.Copy();
@@ -196,7 +196,7 @@ namespace MemberClient
                         break;
                     case (int)HolyskyComm.enumProtocol.enum_S2C_BankInfor:
                         DataTable dtBankInfor = msg.Content as DataTable;
-                        lock (GlobalInfo.g_dtBankInfor)
+                        lock (typeof(MyCache))
                         {
                             if (dtBankInfor != null && dtBankInfor.Rows.Count > 0)
                                 GlobalInfo.g_dtBankInfor = dtBankInfor.Copy();

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using HolyskyChart;
 using HolyskyComm.library;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -87,6 +88,19 @@ namespace MemberClient
                     case 11012://开盘/昨收/昨结价
                     case 10113://逐笔历史
                         msg.Content = body == null ? new List<Quote>() : body.ToObject<List<Quote>>();
+                        break;
+                    case 10112://K线
+                        msg.Content = body == null ? new List<KQuote>() : body.ToObject<List<KQuote>>();
+                        break;
+                    case 10120://分时:K线与交易时段
+                        {
+                            MyDictionary<string, object> dic = new MyDictionary<string, object>();
+                            JToken kqn = body == null ? null : body[MyKeys.DataPacket_body_kqn];
+                            JToken ctt = body == null ? null : body[MyKeys.DataPacket_body_ctt];
+                            dic[MyKeys.DataPacket_body_kqn] = kqn == null ? new List<KQuote>() : kqn.ToObject<List<KQuote>>();
+                            dic[MyKeys.DataPacket_body_ctt] = ctt == null ? new List<TimeChart>() : ctt.ToObject<List<TimeChart>>();
+                            msg.Content = dic;
+                        }
                         break;
                     case 10114://报价深度
                         msg.Content = body == null ? new List<QuotePV>() : body.ToObject<List<QuotePV>>();

@@ -590,7 +590,7 @@ namespace MemberClient
                 {
                     #region 成交订阅
                     case 7:
-                        if (msg.MsgType == HolyskyComm.library.enHSMessageType.Response)
+                        if (msg.MsgType == HolyskyComm.library.enHSMessageType.Broadcast)
                         {
                             LimitOrderTradeInfo oTradeInfo = msg.Content as LimitOrderTradeInfo;
                             // Only trades that open a position trigger a reload, and only when the
@@ -609,7 +609,7 @@ namespace MemberClient
 
                     #region 转仓
                     case 15: //风险
-                        if (msg.MsgType == HolyskyComm.library.enHSMessageType.Response)
+                        if (msg.MsgType == HolyskyComm.library.enHSMessageType.Broadcast)
                         {
                             RefreshOpenOrderData(false);
                         }

@@ -1,3 +1,8 @@
+using System.Collections.Generic;
+using System.Data;
+using System.Reflection;
+using System.Windows.Forms;
+using HolyskyComm.library;
 using MemberClient.Controls;
 using Xunit;
 
@@ -5,27 +10,70 @@ namespace MemberClient.Tests
 {
     public class ControlsTests
     {
-        // G4: ticking a receipt ticks its bars; CheckedItems returns the ticked items of every level.
-        [Fact]
-        public void TreeListView_recursive_tick_and_CheckedItems()
+        private static object Call(object o, string name, params object[] args)
         {
-            var tlv = new TreeListView { CheckBoxes = CheckBoxesTypes.Recursive };
-            var r1 = new TreeListViewItem("R2", 1);
-            var r2 = new TreeListViewItem("R1", 1);
-            tlv.Items.Add(r1);
-            tlv.Items.Add(r2);
-            var b1 = new TreeListViewItem("B1", 3);
-            var b2 = new TreeListViewItem("B2", 3);
-            r1.Items.Add(b2);
-            r1.Items.Add(b1);
-            r2.Items.Add(new TreeListViewItem("B3", 3));
+            return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+        }
 
-            r1.Checked = true;
+        private static void Set(object o, string name, object value)
+        {
+            o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, value);
+        }
 
-            Assert.Equal(new[] { r1, b1, b2 }, tlv.CheckedItems);
-            // Rows: receipts sorted by code (the designer's comparer), each followed by its bars.
-            var rows = ((System.Windows.Forms.ListView)tlv).Items;
-            Assert.Equal("R1 B3 R2 B1 B2", string.Join(" ", System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<System.Windows.Forms.ListViewItem>(rows), i => i.Text)));
+        // G4: the out-storage application lists receipts with their free bars; ticking a receipt
+        // ticks its bars (Recursive), and the application submits the ticked bars' ids.
+        [Fact]
+        public void OutStorageApply_ticked_receipt_submits_its_bars()
+        {
+            var main = new DataTable();
+            foreach (var c in new[] { MyKeys.WarehouseReceipt_res_rpid, MyKeys.WarehouseReceipt_req_rpcode, MyKeys.WarehouseReceipt_res_ctname, MyKeys.WarehouseReceipt_res_whname })
+                main.Columns.Add(c);
+            main.Rows.Add("1", "RP1", "Au", "WH");
+            main.Rows.Add("2", "RP2", "Au", "WH");
+            var sub = new DataTable();
+            foreach (var c in new[] { MyKeys.WarehouseReceiptDetail_res_rpid, MyKeys.WarehouseReceiptDetail_res_bnid, MyKeys.WarehouseReceiptDetail_res_bncode })
+                sub.Columns.Add(c);
+            sub.Columns.Add(MyKeys.WarehouseReceiptDetail_res_status, typeof(int));
+            sub.Rows.Add("1", "11", "B11", 1);
+            sub.Rows.Add("1", "12", "B12", 1);
+            sub.Rows.Add("1", "13", "B13", 2);   // not free: not listed
+            sub.Rows.Add("2", "21", "B21", 1);
+
+            using (var form = new OutStorageApplyForm())
+            {
+                Set(form, "m_dtDataTable_Main", main);
+                Set(form, "m_dtDataTable_Sub", sub);
+                Call(form, "InitTreeListViewData");
+                var tlv = (TreeListView)form.GetType().GetField("tlv_warehousereceipt", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                Assert.Equal(5, ((ListView)tlv).Items.Count);   // two receipts and their three free bars
+
+                tlv.Items[0].Checked = true;
+
+                Assert.Equal(3, tlv.CheckedItems.Length);      // the receipt and its two bars
+                Assert.Equal(new List<string> { "11", "12" }, (List<string>)Call(form, "Getbnids"));
+            }
+        }
+
+        // C5: the selected-contract panel shows the contract it is switched to, with the program's
+        // latest quote, and then takes only that contract's quote pushes; embedded in a chart
+        // (not docked), it ignores the quote list's contract clicks (post 21).
+        [Fact]
+        public void ChartContractForm_switch_follows_one_contract()
+        {
+            GlobalInfo.g_oQuoteList.AddLock(new Quote { id = 902, n = 10m });
+            using (var form = new ChartContractForm())
+            {
+                form.SwitchChartContractInfo(new ContractInfo { m_lId = 902, m_szName = "B" });
+                Assert.Equal(10m, form.ContractInfo.QuoteInfo.n);
+
+                form.MsgResponse(new HSMessageStruct { Sign = "1|7", Content = new Quote { id = 901, n = 5m } });
+                form.MsgResponse(new HSMessageStruct { Sign = "21|7", Content = new ContractInfo { m_lId = 901 } });
+                Assert.Equal(902, form.ContractInfo.m_lId);
+                Assert.Equal(10m, form.ContractInfo.QuoteInfo.n);
+
+                form.MsgResponse(new HSMessageStruct { Sign = "1|7", Content = new Quote { id = 902, n = 11m } });
+                Assert.Equal(11m, form.ContractInfo.QuoteInfo.n);
+            }
         }
     }
 }

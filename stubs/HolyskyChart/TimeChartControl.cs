@@ -10,21 +10,37 @@ namespace HolyskyChart
     /// <summary>分时图颜色表</summary>
     public class TimeControlColorTable
     {
+        /// <summary>背景色</summary>
         public Color BackColor { get; set; } = Color.Black;
+        /// <summary>边框色</summary>
         public Color BorderColor { get; set; } = Color.FromArgb(176, 0, 0);
+        /// <summary>十字线颜色</summary>
         public Color CrossLineColor { get; set; } = Color.Silver;
+        /// <summary>十字线提示背景色</summary>
         public Color CrossTipBackColor { get; set; } = Color.Navy;
+        /// <summary>下跌色</summary>
         public Color DownColor { get; set; } = Color.FromArgb(0, 230, 0);
+        /// <summary>均价线颜色</summary>
         public Color TimeAvgLineColor { get; set; } = Color.Yellow;
+        /// <summary>价格线颜色</summary>
         public Color TimeLineColor { get; set; } = Color.White;
+        /// <summary>成交量颜色</summary>
         public Color TimeVolumnLineColor { get; set; } = Color.FromArgb(192, 192, 0);
+        /// <summary>标题及刻度文字颜色</summary>
         public Color TitleColor { get; set; } = Color.Silver;
+        /// <summary>上涨色</summary>
         public Color UpColor { get; set; } = Color.FromArgb(255, 50, 50);
+        /// <summary>边框宽度</summary>
         public float BorderWidth { get; set; } = 1F;
+        /// <summary>十字线宽度</summary>
         public float CrossLineWidth { get; set; } = 1F;
+        /// <summary>刻度字号</summary>
         public float ScaleTextFontSize { get; set; } = 8F;
+        /// <summary>提示文字字号</summary>
         public float TipTextFontSize { get; set; } = 8F;
+        /// <summary>提示标题字号</summary>
         public float TipTitleFontSize { get; set; } = 10F;
+        /// <summary>标题字号</summary>
         public float Title_FontSize { get; set; } = 9F;
     }
 
@@ -37,9 +53,13 @@ namespace HolyskyChart
         public bool IsShowTipAndCross { get; set; }
         /// <summary>是否显示成交量图</summary>
         public bool IsShowVolumnChart { get; set; } = true;
+        /// <summary>是否画下边框</summary>
         public bool ShowBottomLine { get; set; }
+        /// <summary>是否画左边框</summary>
         public bool ShowLeftLine { get; set; }
+        /// <summary>是否画右边框</summary>
         public bool ShowRightLine { get; set; }
+        /// <summary>是否画上边框</summary>
         public bool ShowTopLine { get; set; }
         /// <summary>价格网格行的最小高度</summary>
         public int RowMinHeight { get; set; } = 18;

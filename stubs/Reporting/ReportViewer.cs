@@ -66,8 +66,11 @@ namespace Microsoft.Reporting.WinForms
         {
             foreach (ReportParameter p in parameters)
             {
-                m_Parameters.RemoveAll(o => o.Name == p.Name);
-                m_Parameters.Add(p);
+                int index = m_Parameters.FindIndex(o => o.Name == p.Name);
+                if (index >= 0)
+                    m_Parameters[index] = p;
+                else
+                    m_Parameters.Add(p);
             }
         }
 

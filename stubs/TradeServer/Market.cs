@@ -21,12 +21,11 @@ namespace TradeServer
             return Math.Round((price - holdprice) * qty * c.agreeunit * (bsflag == 1 ? 1 : -1), 2);
         }
 
-        /// <summary>随机游走一步:每步不超过 walkstep,离昨结不超过 walkband,按最小变动价位取整</summary>
+        /// <summary>随机游走一步:每步不超过 walkstep,离中心价不超过 walkband,按最小变动价位取整</summary>
         public static decimal Walk(TradeState state, Contract c)
         {
             decimal step = c.last * state.walkstep * (decimal)(m_oRandom.NextDouble() * 2 - 1);
-            decimal baseline = c.yrp > 0 ? c.yrp : c.last;
-            decimal price = Math.Min(baseline * (1 + state.walkband), Math.Max(baseline * (1 - state.walkband), c.last + step));
+            decimal price = Math.Min(c.anchor * (1 + state.walkband), Math.Max(c.anchor * (1 - state.walkband), c.last + step));
             price = Math.Round(price / c.stepunit, 0) * c.stepunit;
             return Math.Max(c.stepunit, price);
         }

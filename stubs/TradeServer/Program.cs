@@ -1,7 +1,7 @@
 // Stand-in for the trading server (start before the client): the HTTP servlet, the WebSocket servlet,
 // the price timer, the update list and a loopback-only control call that sets a contract's price.
-//   dotnet TradeServer.dll --urls http://127.0.0.1:8080
-//   curl -d "ctid=1&price=3500" http://127.0.0.1:8080/tradeweb/control/price
+//   dotnet TradeServer.dll --urls http://127.0.0.1:18080
+//   curl -d "ctid=1&price=560" http://127.0.0.1:18080/tradeweb/control/price
 
 namespace TradeServer
 {
@@ -45,7 +45,7 @@ namespace TradeServer
             m_oService = new TradeService(state);
 
             WebApplicationBuilder builder = WebApplication.CreateBuilder(args);
-            string urls = builder.Configuration["urls"] ?? "http://127.0.0.1:8080";
+            string urls = builder.Configuration["urls"] ?? "http://127.0.0.1:18080";
             if (urls.Split(';').Any(u => new Uri(u).Host != "127.0.0.1"))
             {
                 Console.Error.WriteLine("只在 127.0.0.1 上监听: --urls http://127.0.0.1:<端口>");
@@ -54,16 +54,18 @@ namespace TradeServer
             builder.WebHost.UseUrls(urls);
             WebApplication app = builder.Build();
             app.UseWebSockets();
-            // 升级列表:登录应答带出完整地址
+            // 升级列表(数据文件给出路径时):登录应答带出完整地址
             string updatePath = state.updatepath;
             if (!string.IsNullOrEmpty(updatePath))
+            {
                 state.updatepath = urls.Split(';')[0].TrimEnd('/') + updatePath;
+                app.MapGet(updatePath + "/UpdateList.xml", () => Results.Text(string.Format(
+                    "<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n<AutoUpdater><Application><Version>{0}</Version></Application></AutoUpdater>", state.updateversion), "text/xml"));
+            }
 
             app.MapPost("/tradeweb/tradeHttpServlet", HttpServlet);
             app.Map("/tradeweb/tradeWebSocketServlet", SocketServlet);
             app.MapPost("/tradeweb/control/price", ControlPrice);
-            app.MapGet((string.IsNullOrEmpty(updatePath) ? "/update" : updatePath) + "/UpdateList.xml", () => Results.Text(string.Format(
-                "<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n<AutoUpdater><Application><Version>{0}</Version></Application></AutoUpdater>", state.updateversion), "text/xml"));
 
             Timer timer = new Timer(_ => Tick(), null, state.walkms, state.walkms);
             app.Run();
@@ -190,7 +192,7 @@ namespace TradeServer
             }
         }
 
-        /// <summary>推送:did 为 0 发给全部连接,否则只发给该交易员的会话</summary>
+        /// <summary>推送:只发给会话有效的连接;did 不为 0 时只发给该交易员</summary>
         private static void Send(List<Push> pushes)
         {
             foreach (Push p in pushes)
@@ -198,15 +200,11 @@ namespace TradeServer
                 string text = Packet(p.Pi, p.Body, 0, "", null);
                 foreach (Client c in m_dirClients.Keys)
                 {
-                    if (p.Did != 0)
-                    {
-                        Account acc;
-                        lock (m_oService.m_oState)
-                            acc = m_oService.SessionAccount(c.Session);
-                        if (acc == null || acc.did != p.Did)
-                            continue;
-                    }
-                    _ = SendTo(c, text);
+                    Account acc;
+                    lock (m_oService.m_oState)
+                        acc = m_oService.SessionAccount(c.Session);
+                    if (acc != null && (p.Did == 0 || acc.did == p.Did))
+                        _ = SendTo(c, text);
                 }
             }
         }
@@ -259,6 +257,7 @@ namespace TradeServer
                     ctx.Response.StatusCode = 400;
                     return;
                 }
+                c.anchor = price;
                 Market.SetPrice(c, price);
                 m_oService.CheckWaiting(c);
                 pushes = Quotes(new List<Contract> { c });

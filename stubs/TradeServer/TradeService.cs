@@ -579,29 +579,30 @@ namespace TradeServer
             if (type == (int)enHSRequestType.MoneyIn)
             {
                 acc.amountin += money;
-                Funds(acc, (int)enHSRequestType.MoneyIn, money, "", "入金");
+                Funds(acc, (int)enHSRequestType.MoneyIn, money, "", "入金", true);
             }
             else if (type == (int)enHSRequestType.MoneyOut)
             {
                 if (money > Math.Max(0, Math.Min(acc.yestodayfreemargin, acc.Fmg) - acc.mnrnfd))
                     throw new RefuseException(-300003, "超过可出资金");
                 acc.amountout += money;
-                Funds(acc, (int)enHSRequestType.MoneyOut, -money, "", "出金");
+                Funds(acc, (int)enHSRequestType.MoneyOut, -money, "", "出金", true);
             }
             else
                 throw new RefuseException(-300004, "出入金类型错误");
             return new JObject();
         }
 
-        /// <summary>记流水并推送资金变更(15260)</summary>
-        private void Funds(Account acc, int type, decimal amount, string rnno, string desc)
+        /// <summary>记流水;出入金时推送资金变更(15260)</summary>
+        private void Funds(Account acc, int type, decimal amount, string rnno, string desc, bool push)
         {
             FundsFlow f = m_oState.AddFlow(acc, type, amount, rnno, desc);
-            m_lstPush.Add(new Push
-            {
-                Did = acc.did, Pi = (int)enumProtocol.enum_S2C_Notice_FundsChange,
-                Body = Notice(new Dictionary<string, object> { { MyKeys.MoneyInout_System_did, acc.did }, { MyKeys.MoneyInout_System_type, type }, { MyKeys.MoneyInout_System_amount, amount }, { MyKeys.MoneyInout_System_deal_time, f.ortime } })
-            });
+            if (push)
+                m_lstPush.Add(new Push
+                {
+                    Did = acc.did, Pi = (int)enumProtocol.enum_S2C_Notice_FundsChange,
+                    Body = Notice(new Dictionary<string, object> { { MyKeys.MoneyInout_System_did, acc.did }, { MyKeys.MoneyInout_System_type, type }, { MyKeys.MoneyInout_System_amount, amount }, { MyKeys.MoneyInout_System_deal_time, f.ortime } })
+                });
         }
 
         private static Dictionary<string, object> Notice(Dictionary<string, object> row)
@@ -659,6 +660,7 @@ namespace TradeServer
                     throw new RefuseException(-400009, "可调期数量不足");
                 o.holdnumber = h.holdordernumber;
                 o.ctid = h.ctid;
+                c = m_oState.ContractById(h.ctid);
                 o.bsflag = h.bsflag == 1 ? 2 : 1;
                 h.fzqty += qty;
             }
@@ -714,10 +716,11 @@ namespace TradeServer
                 TryFill(o, c);
         }
 
-        /// <summary>买价不低于最新价、卖价不高于最新价即按最新价成交</summary>
+        /// <summary>市价单,或买价不低于最新价、卖价不高于最新价的限价单,按最新价成交</summary>
         private void TryFill(LimitOrder o, Contract c)
         {
-            if (m_oState.marketstatus != 5 || !(o.bsflag == 1 ? o.orderprice >= c.last : o.orderprice <= c.last))
+            bool cross = o.ordertype == (int)enOrderType.Market || (o.bsflag == 1 ? o.orderprice >= c.last : o.orderprice <= c.last);
+            if (m_oState.marketstatus != 5 || !cross)
                 return;
             Account acc = m_oState.AccountByDid(o.did);
             Unfreeze(acc, o);
@@ -740,7 +743,7 @@ namespace TradeServer
                 });
                 acc.umg += margin;
                 acc.charge += charge;
-                Funds(acc, 5, -charge, o.ordernumber, "订立手续费");
+                Funds(acc, 5, -charge, o.ordernumber, "订立手续费", false);
             }
             else
             {
@@ -759,8 +762,8 @@ namespace TradeServer
                 acc.umg -= part;
                 acc.closepl += pl;
                 acc.charge += charge;
-                Funds(acc, 6, pl, o.ordernumber, "调期盈亏");
-                Funds(acc, 5, -charge, o.ordernumber, "调期手续费");
+                Funds(acc, 6, pl, o.ordernumber, "调期盈亏", false);
+                Funds(acc, 5, -charge, o.ordernumber, "调期手续费", false);
             }
             o.status = 2;
             o.tradeqty = o.orderqty;
@@ -844,7 +847,8 @@ namespace TradeServer
                 throw new RefuseException(-500001, "提货密码错误");
             long wh = Long(body, MyKeys.WarehouseReceiptApply_req_whid), ct = Long(body, MyKeys.WarehouseReceiptApply_req_ctid);
             JArray ids = body[MyKeys.WarehouseReceiptApply_req_bnids] as JArray;
-            HashSet<long> want = ids == null ? new HashSet<long>() : new HashSet<long>(ids.Select(x => long.Parse(x.ToString())));
+            long bnid;
+            HashSet<long> want = ids == null ? new HashSet<long>() : new HashSet<long>(ids.Select(x => long.TryParse(x.ToString(), out bnid) ? bnid : -1));
             List<Tuple<Receipt, Block>> picked = m_oState.receipts.Where(r => r.did == acc.did && r.whid == wh && r.ctid == ct)
                 .SelectMany(r => r.blocks.Where(b => want.Contains(b.bnid)).Select(b => Tuple.Create(r, b))).ToList();
             if (want.Count == 0 || picked.Count != want.Count || picked.Any(p => p.Item2.status != 1))

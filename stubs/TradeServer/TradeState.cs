@@ -60,6 +60,8 @@ namespace TradeServer
 
         [JsonIgnore] public decimal high, low, volume, curvolume, turnover;
         [JsonIgnore] public string qt = "";
+        /// <summary>随机游走的中心:昨结价,控制调用设价后为所设价格</summary>
+        [JsonIgnore] public decimal anchor;
         /// <summary>已推送的逐笔</summary>
         [JsonIgnore] public List<Tick> ticks = new List<Tick>();
         /// <summary>由逐笔合成的分钟线</summary>
@@ -224,6 +226,7 @@ namespace TradeServer
             foreach (Contract c in state.contracts)
             {
                 c.high = c.low = c.last;
+                c.anchor = c.yrp > 0 ? c.yrp : c.last;
                 c.qt = Now();
             }
             // 仓单的入库流水
