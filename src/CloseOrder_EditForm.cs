@@ -253,7 +253,8 @@ namespace MemberClient
                 m_szCallerHoldNumber = String.Empty;
                 Dictionary<string, string> dic_Hold = new Dictionary<string, string>();
                 DataTable dtHold = GlobalInfo.g_dtHoldOrder;
-                if (dtHold != null && m_SelContract != null)
+                // 持货单尚未查询时为没有列的空表
+                if (dtHold != null && dtHold.Columns.Contains(MyKeys.HoldOrder_contractid) && m_SelContract != null)
                 {
                     DataTable dtTemp = dtHold.Copy();
                     DataRow[] rows = dtTemp.Select(string.Format("{0}='{1}' and {2}='{3}'",
@@ -643,7 +644,7 @@ namespace MemberClient
                     dirResult = new Dictionary<string, object>();
                     dirResult.Add(MyKeys.CommitOrder_did, info.m_lDId);
                     dirResult.Add(MyKeys.CommitOrder_contractid, info.m_lContractId);
-                    dirResult.Add(MyKeys.CommitOrder_holdordernumber, info.m_strHoldOrderId);
+                    //MUT
                     dirResult.Add(MyKeys.CommitOrder_ordertype, info.m_iServiceOrderType);
                     dirResult.Add(MyKeys.CommitOrder_opencloseflag, info.m_iOpenCloseFlag);
                     dirResult.Add(MyKeys.CommitOrder_buysellflag, info.m_iBuySellFlag);
