@@ -326,6 +326,7 @@ namespace MemberClient
                 view_main.Columns[MyKeys.Bulletin_Info_title].SortMode = DataGridViewColumnSortMode.Programmatic;
                 view_main.Columns[MyKeys.Bulletin_Info_validtime].SortMode = DataGridViewColumnSortMode.Programmatic;
                 new HSDataGridViewColumnSelector(view_main);
+                MonoDataGridView.KeepColumns(view_main);
             }
             catch (Exception ex)
             {

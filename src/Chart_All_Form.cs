@@ -41,7 +41,7 @@ namespace MemberClient
         private System.Windows.Forms.Panel p_chart_left;
 
         /// <summary>
-        /// The contract is stored here, but the child forms are built only in OnLoad.
+        /// The contract is stored here, but the child forms are built only after OnLoad.
         /// </summary>
         public Chart_All_Form(ContractInfo info)
         {
@@ -57,7 +57,8 @@ namespace MemberClient
             // ContractInfo must be set by this point. A null contract throws here, before
             // ShowCharts checks for null.
             this.TabText = this.ContractInfo.m_szName;
-            ShowCharts();
+            // 停靠面板此时尚未给出窗体大小(左侧填充区宽为 0):Mono 下宽为 0 时显示的子窗体之后不再显示,故排到布局之后
+            this.BeginInvoke(new MethodInvoker(ShowCharts));
 
         } 
 

@@ -252,6 +252,7 @@ namespace MemberClient
                 // This is set after the first binding, so the columns generated from m_dtViewTable
                 // stay fixed. Later DataSource swaps in InitViewData do not regenerate them.
                 view_main.AutoGenerateColumns = false;
+                MonoDataGridView.KeepColumns(view_main);
             }
             catch (Exception ex)
             {

@@ -644,7 +644,7 @@ namespace MemberClient
                     dirResult = new Dictionary<string, object>();
                     dirResult.Add(MyKeys.CommitOrder_did, info.m_lDId);
                     dirResult.Add(MyKeys.CommitOrder_contractid, info.m_lContractId);
-                    //MUT
+                    dirResult.Add(MyKeys.CommitOrder_holdordernumber, info.m_strHoldOrderId);
                     dirResult.Add(MyKeys.CommitOrder_ordertype, info.m_iServiceOrderType);
                     dirResult.Add(MyKeys.CommitOrder_opencloseflag, info.m_iOpenCloseFlag);
                     dirResult.Add(MyKeys.CommitOrder_buysellflag, info.m_iBuySellFlag);

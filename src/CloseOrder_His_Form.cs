@@ -289,6 +289,7 @@ namespace MemberClient
                 // columns and their settings. Any replacement table must keep the same column
                 // names.
                 view_main.AutoGenerateColumns = false;
+                MonoDataGridView.KeepColumns(view_main);
             }
             catch (Exception ex)
             {

@@ -153,6 +153,7 @@ namespace MemberClient
                 // off, each later DataSource swap reuses them by column name and keeps the header,
                 // width, sort and alignment settings made here.
                 view_main.AutoGenerateColumns = false;
+                MonoDataGridView.KeepColumns(view_main);
             }
             catch (Exception e)
             {

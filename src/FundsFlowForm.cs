@@ -148,6 +148,7 @@ namespace MemberClient
                 // works because each new table is copied from m_dtViewTable and has the same
                 // column names.
                 this.view_main.AutoGenerateColumns = false;
+                MonoDataGridView.KeepColumns(this.view_main);
             }
             catch (Exception ex)
             {

@@ -171,6 +171,7 @@ namespace MemberClient
                 view_main.Columns[MyKeys.FundsFlow_balance].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
                 HSDataGridViewColumnSelector oSelector = new HSDataGridViewColumnSelector(view_main);
                 view_main.AutoGenerateColumns = false;
+                MonoDataGridView.KeepColumns(view_main);
             }
             catch (Exception e)
             {

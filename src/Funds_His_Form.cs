@@ -274,6 +274,7 @@ namespace MemberClient
 
                 new HSDataGridViewColumnSelector(view_main);
                 view_main.AutoGenerateColumns = false;
+                MonoDataGridView.KeepColumns(view_main);
             }
             catch (Exception ex)
             {

@@ -604,6 +604,7 @@ namespace MemberClient
                 // swaps in InitViewData then keep the configured columns instead of regenerating
                 // them.
                 view_main.AutoGenerateColumns = false;
+                MonoDataGridView.KeepColumns(view_main);
             }
             catch (Exception ex)
             {

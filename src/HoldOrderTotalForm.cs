@@ -397,6 +397,7 @@ namespace MemberClient
                 // With this set after binding, later DataSource swaps in InitViewData reuse these
                 // configured columns instead of generating new ones.
                 view_main.AutoGenerateColumns = false;
+                MonoDataGridView.KeepColumns(view_main);
 
             }
             catch (Exception ex)

@@ -248,6 +248,7 @@ namespace MemberClient
                 // DataSource swaps in InitViewData and b_search_Click then reuse these columns,
                 // with their headers, widths and visibility, instead of generating new ones.
                 view_main.AutoGenerateColumns = false;
+                MonoDataGridView.KeepColumns(view_main);
             }
             catch (Exception ex)
             {

@@ -232,6 +232,7 @@ namespace MemberClient
                 // swaps then reuse these columns, keeping their header text, widths, visibility
                 // and sort mode instead of regenerating them.
                 view_main.AutoGenerateColumns = false;
+                MonoDataGridView.KeepColumns(view_main);
             }
             catch (Exception errMsg)
             {

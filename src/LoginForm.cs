@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using HolyskyComm;
 using HolyskyComm.message;
 using HolyskyComm.library;
+using MemberClient.Windows.text;
 
 namespace MemberClient
 {
@@ -319,6 +320,12 @@ namespace MemberClient
                 if (service == null || iLinkIndex < 0 || iLinkIndex >= m_listLinkId.Count)
                 {
                     MessageBox.Show(this, "请选择服务器和线路!", "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+                //本机其他实例已登录该账号(主窗体应答 WM_COPYDATA)
+                if (ProtectApp.IsAccountLoggedIn(Application.ExecutablePath, szAccount))
+                {
+                    MessageBox.Show(this, "该账号已在本机登录!", "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
                 }
 

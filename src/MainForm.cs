@@ -1460,6 +1460,11 @@ namespace MemberClient
                     ModifyPassWordForm modifyPassWordForm = new ModifyPassWordForm();
                     modifyPassWordForm.ShowDialog(this);
                 }
+                else if (e.ClickedItem.Name.Equals("tsb_moneyinout")) //出入金
+                {
+                    MoneyInOutForm moneyInOutForm = new MoneyInOutForm();
+                    moneyInOutForm.ShowDialog(this);
+                }
                 else if (e.ClickedItem.Name.Equals("tsb_summary_report")) //报表汇总
                 {
                     SummaryReport_Form frm = new SummaryReport_Form();
@@ -2352,9 +2357,12 @@ namespace MemberClient
             this.tsmi_his_closeorder = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmi_his_fundsflow = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmi_cur_fundsflow = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsmi_quotecard = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsmi_contractinfo = new System.Windows.Forms.ToolStripMenuItem();
             this.tsb_summary_report = new System.Windows.Forms.ToolStripButton();
             this.tsb_bulletin = new System.Windows.Forms.ToolStripButton();
             this.tsb_modify_pw = new System.Windows.Forms.ToolStripButton();
+            this.tsb_moneyinout = new System.Windows.Forms.ToolStripButton();
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.tsb_calc = new System.Windows.Forms.ToolStripButton();
             this.tsddb_layout = new System.Windows.Forms.ToolStripDropDownButton();
@@ -2370,6 +2378,7 @@ namespace MemberClient
             this.tsmi_warehousereceipt = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmi_warehousereceipt_deliver = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmi_warehousereceipt_cancle_deliver = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsmi_warehousereceipt_flow = new System.Windows.Forms.ToolStripMenuItem();
             this.ts_status.SuspendLayout();
             this.panel_status.SuspendLayout();
             this.ts_status1.SuspendLayout();
@@ -2788,7 +2797,9 @@ namespace MemberClient
             this.tsmi_his_holdorder,
             this.tsmi_his_closeorder,
             this.tsmi_his_fundsflow,
-            this.tsmi_cur_fundsflow});
+            this.tsmi_cur_fundsflow,
+            this.tsmi_quotecard,
+            this.tsmi_contractinfo});
             this.tsddb_his_query.Image = ((System.Drawing.Image)(resources.GetObject("tsddb_his_query.Image")));
             this.tsddb_his_query.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsddb_his_query.Margin = new System.Windows.Forms.Padding(10, 1, 0, 2);
@@ -2847,6 +2858,20 @@ namespace MemberClient
             this.tsmi_cur_fundsflow.Tag = "FundsFlowForm";
             this.tsmi_cur_fundsflow.Text = "当前资金流水";
             // 
+            // tsmi_quotecard
+            // 
+            this.tsmi_quotecard.Name = "tsmi_quotecard";
+            this.tsmi_quotecard.Size = new System.Drawing.Size(152, 22);
+            this.tsmi_quotecard.Tag = "QuoteCardForm";
+            this.tsmi_quotecard.Text = "报价牌";
+            // 
+            // tsmi_contractinfo
+            // 
+            this.tsmi_contractinfo.Name = "tsmi_contractinfo";
+            this.tsmi_contractinfo.Size = new System.Drawing.Size(152, 22);
+            this.tsmi_contractinfo.Tag = "ContractInfoForm";
+            this.tsmi_contractinfo.Text = "商品信息";
+            // 
             // tsb_summary_report
             // 
             this.tsb_summary_report.Image = ((System.Drawing.Image)(resources.GetObject("tsb_summary_report.Image")));
@@ -2874,6 +2899,13 @@ namespace MemberClient
             this.tsb_modify_pw.Size = new System.Drawing.Size(84, 27);
             this.tsb_modify_pw.Tag = "";
             this.tsb_modify_pw.Text = "修改密码";
+            // 
+            // tsb_moneyinout
+            // 
+            this.tsb_moneyinout.Name = "tsb_moneyinout";
+            this.tsb_moneyinout.Size = new System.Drawing.Size(60, 27);
+            this.tsb_moneyinout.Tag = "";
+            this.tsb_moneyinout.Text = "出入金";
             // 
             // toolStripSeparator2
             // 
@@ -2974,6 +3006,7 @@ namespace MemberClient
             this.tsb_summary_report,
             this.tsb_bulletin,
             this.tsb_modify_pw,
+            this.tsb_moneyinout,
             this.toolStripSeparator2,
             this.tsb_calc,
             this.tsddb_layout,
@@ -2997,7 +3030,8 @@ namespace MemberClient
             this.tsddb_goods.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.tsmi_warehousereceipt,
             this.tsmi_warehousereceipt_deliver,
-            this.tsmi_warehousereceipt_cancle_deliver});
+            this.tsmi_warehousereceipt_cancle_deliver,
+            this.tsmi_warehousereceipt_flow});
             this.tsddb_goods.Image = ((System.Drawing.Image)(resources.GetObject("tsddb_goods.Image")));
             this.tsddb_goods.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsddb_goods.Name = "tsddb_goods";
@@ -3025,6 +3059,13 @@ namespace MemberClient
             this.tsmi_warehousereceipt_cancle_deliver.Size = new System.Drawing.Size(166, 22);
             this.tsmi_warehousereceipt_cancle_deliver.Tag = "WarehouseReceiptOutStorageCancleForm";
             this.tsmi_warehousereceipt_cancle_deliver.Text = "已注销提货单查询";
+            // 
+            // tsmi_warehousereceipt_flow
+            // 
+            this.tsmi_warehousereceipt_flow.Name = "tsmi_warehousereceipt_flow";
+            this.tsmi_warehousereceipt_flow.Size = new System.Drawing.Size(166, 22);
+            this.tsmi_warehousereceipt_flow.Tag = "WarehouseReceiptFlowForm";
+            this.tsmi_warehousereceipt_flow.Text = "仓单流水查询";
             // 
             // MainForm
             // 
@@ -3120,9 +3161,12 @@ namespace MemberClient
         private System.Windows.Forms.ToolStripMenuItem tsmi_his_closeorder;
         private System.Windows.Forms.ToolStripMenuItem tsmi_his_fundsflow;
         private System.Windows.Forms.ToolStripMenuItem tsmi_cur_fundsflow;
+        private System.Windows.Forms.ToolStripMenuItem tsmi_quotecard;
+        private System.Windows.Forms.ToolStripMenuItem tsmi_contractinfo;
         private System.Windows.Forms.ToolStripButton tsb_summary_report;
         private System.Windows.Forms.ToolStripButton tsb_bulletin;
         private System.Windows.Forms.ToolStripButton tsb_modify_pw;
+        private System.Windows.Forms.ToolStripButton tsb_moneyinout;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
         private System.Windows.Forms.ToolStripButton tsb_calc;
         private System.Windows.Forms.ToolStripDropDownButton tsddb_layout;
@@ -3138,6 +3182,7 @@ namespace MemberClient
         private System.Windows.Forms.ToolStripMenuItem tsmi_warehousereceipt;
         private System.Windows.Forms.ToolStripMenuItem tsmi_warehousereceipt_deliver;
         private System.Windows.Forms.ToolStripMenuItem tsmi_warehousereceipt_cancle_deliver;
+        private System.Windows.Forms.ToolStripMenuItem tsmi_warehousereceipt_flow;
         #endregion
         
     }

@@ -75,12 +75,12 @@ namespace MemberClient
         }
 
         /// <summary>
-        /// 取根节点下某键的对象为字典(值为字符串、数字等;下级对象为字典,数组为表格)
+        /// 取根节点下某键的对象为字典(值为字符串、数字等;下级对象为字典,数组为表格;没有时为空字典)
         /// </summary>
         /// <param name="key">键名</param>
         public MyDictionary<string, object> GetDictionary(string key)
         {
-            return ToDictionary(SelectToken(key) as JObject);
+            return ToDictionary(SelectToken(key) as JObject) ?? new MyDictionary<string, object>();
         }
 
         /// <summary>

@@ -26,12 +26,12 @@ namespace MemberClient
         private static readonly string[] m_arrSections = { "", "万", "亿", "万亿" };
 
         /// <summary>
-        /// 整数部分是否以"拾"开头(10 至 19)
+        /// 整数部分的大写是否以"壹拾"开头(如 10 至 19、10万至19万)
         /// </summary>
         public static bool IsStartOfTen(double value)
         {
-            double d = Math.Floor(Math.Abs(value));
-            return d >= 10 && d < 20;
+            string szInt = Math.Floor(Math.Abs(value)).ToString("0");
+            return szInt.Length % 4 == 2 && szInt[0] == '1';
         }
 
         /// <summary>
@@ -43,7 +43,7 @@ namespace MemberClient
         /// <param name="bIsStartOfTen">以"拾"开头时是否写作"壹拾"</param>
         public static string CalculateChineseSign(double value, NumLevel level, bool bIsZheng, bool bIsStartOfTen)
         {
-            decimal fen = Math.Round((decimal)Math.Abs(value) * (decimal)Math.Pow(10, 2 - (int)level), 0, MidpointRounding.AwayFromZero);
+            decimal fen = Math.Round((decimal)Math.Abs(value) * (decimal)Math.Pow(10, (int)level), 0, MidpointRounding.AwayFromZero);
             long yuan = (long)(fen / 100);
             int jiao = (int)(fen / 10 % 10);
             int f = (int)(fen % 10);

@@ -284,6 +284,7 @@ namespace MemberClient
 
                 //设置不自动生成列
                 view_main.AutoGenerateColumns = false;
+                MonoDataGridView.KeepColumns(view_main);
             }
             catch (Exception ex)
             {

@@ -230,6 +230,7 @@ namespace MemberClient
                 // same column names reuses these configured columns instead of generating fresh
                 // ones.
                 view_main.AutoGenerateColumns = false;
+                MonoDataGridView.KeepColumns(view_main);
             }
             catch (Exception ex)
             {

@@ -148,6 +148,8 @@ namespace MemberClient
                             // GetLock attaches the shared quote to the global contract, while the
                             // card below receives a copy of that contract.
                             item.QuoteInfo = GlobalInfo.g_oQuoteList.GetLock(item.m_lId);
+                            // 卖价、买价取自报价深度(同报价列表)
+                            item.QuotePVInfo = GlobalInfo.g_oQuotePVList.GetLock(item.m_lId);
 
                             QuoteCardControl uc = new QuoteCardControl();
                             uc.BackgroundImage = Program.g_Picture.GetPNG("quotecard_bg");
@@ -217,6 +219,7 @@ namespace MemberClient
                         QuoteCardControl con = item as QuoteCardControl;
                         if (con != null)
                         {
+                            con.ContractInfo.QuotePVInfo = GlobalInfo.g_oQuotePVList.GetLock(quote.id);
                             con.UpdateQuote(quote);
                         }
                     }

@@ -291,6 +291,7 @@ namespace MemberClient
                 // columns reuse these grid columns, with their headers, widths and styles, instead
                 // of adding new ones.
                 view_main.AutoGenerateColumns = false;
+                MonoDataGridView.KeepColumns(view_main);
 
                 // The freeze runs as a callback after the saved display order is restored. A
                 // frozen column also freezes every column displayed to its left, so freezing first

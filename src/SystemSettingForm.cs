@@ -292,6 +292,7 @@ namespace MemberClient
                 dgv_contract.Columns[MyKeys.Contract_showhide_flag].SortMode = DataGridViewColumnSortMode.Programmatic;
                 dgv_contract.Columns[MyKeys.Contract_symbolname].SortMode = DataGridViewColumnSortMode.Programmatic;
                 dgv_contract.AutoGenerateColumns = false;
+                MonoDataGridView.KeepColumns(dgv_contract);
             }
             catch (Exception ex)
             { Program.g_HSLog.Write(ex); }

@@ -193,6 +193,7 @@ namespace MemberClient
                 view_main.Columns[MyKeys.TraderFunds_view_value_1].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
 
                 view_main.AutoGenerateColumns = false;
+                MonoDataGridView.KeepColumns(view_main);
             }
             catch (System.Exception ex)
             {

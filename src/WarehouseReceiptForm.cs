@@ -605,6 +605,7 @@ namespace MemberClient
                 // This is turned off only after the columns exist. The later DataSource swaps in
                 // InitViewData then reuse these configured columns instead of regenerating them.
                 view_main.AutoGenerateColumns = false;
+                MonoDataGridView.KeepColumns(view_main);
             }
             catch (Exception ex)
             {

@@ -797,6 +797,7 @@ namespace MemberClient
                 // keep these columns with their headers, widths and visibility, instead of
                 // regenerating them.
                 view_main.AutoGenerateColumns = false;
+                MonoDataGridView.KeepColumns(view_main);
             }
             catch (Exception ex)
             {

@@ -857,6 +857,7 @@ namespace MemberClient
                 #endregion
                 new HSDataGridViewColumnSelector(view_main);
                 view_main.AutoGenerateColumns = false;
+                MonoDataGridView.KeepColumns(view_main);
             }
             catch (Exception ep)
             {

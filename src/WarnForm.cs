@@ -331,6 +331,7 @@ namespace MemberClient
                 // Turned off after the first binding, so rebinding in InitViewData does not
                 // regenerate columns and lose the header, width and alignment settings.
                 view_main.AutoGenerateColumns = false;
+                MonoDataGridView.KeepColumns(view_main);
             }
             catch (Exception ex)
             {

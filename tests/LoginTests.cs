@@ -51,7 +51,8 @@ namespace MemberClient.Tests
                     Stopwatch sw = Stopwatch.StartNew();
                     timer.Tick += (s, e) =>
                     {
-                        Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != login && f.Visible);
+                        // Only login's own message box: other classes' forms may be open on other threads.
+                        Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Owner == login && f.Visible);
                         if (sw.ElapsedMilliseconds > 30000)
                         {
                             timer.Stop();
@@ -98,6 +99,7 @@ namespace MemberClient.Tests
             }
             finally
             {
+                Directory.Delete(GlobalInfo.g_szDomainPath, true);
                 GlobalInfo.g_szDomainPath = szOldDomain;
                 GlobalInfo.g_oCurSelService = oOldService;
             }

@@ -53,7 +53,7 @@ namespace MemberClient.Resources
         /// </summary>
         private static readonly List<string> m_listBackground = new List<string>()
         {
-            "login_button_bg", "login_lock_bg", "noticeinfo_bg", "quotecard_bg"
+            "login_button_bg", "login_lock_bg", "noticeinfo_bg"
         };
 
         /// <summary>

@@ -115,7 +115,7 @@ namespace Microsoft.Reporting.WinForms
         public bool ShowStopButton { get; set; }
 
         /// <summary>
-        /// 按当前参数与数据源重新显示(表格显示此刻数据的副本)
+        /// 按当前参数与数据源重新显示(表格绑定数据源本身:如真报表在返回后才渲染,刷新之后填入的行也显示)
         /// </summary>
         public void RefreshReport()
         {
@@ -131,7 +131,7 @@ namespace Microsoft.Reporting.WinForms
                 grid.Dock = DockStyle.Fill;
                 grid.ReadOnly = true;
                 grid.AllowUserToAddRows = false;
-                grid.DataSource = ds.Value == null ? null : ds.Value.Copy();
+                grid.DataSource = ds.Value;
                 TabPage page = new TabPage(ds.Name);
                 page.Controls.Add(grid);
                 m_Tables.TabPages.Add(page);

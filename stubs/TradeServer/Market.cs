@@ -61,6 +61,39 @@ namespace TradeServer
         }
 
         /// <summary>
+        /// 启动时补上本交易时段已过去的分钟线:由最新价向前倒推的随机游走(最新价不变),今开、高低、量额随之
+        /// </summary>
+        public static void SeedMinutes(TradeState state, Contract c, DateTime begin)
+        {
+            decimal last = c.last;
+            DateTime now = DateTime.Now;
+            List<Bar> bars = new List<Bar>();
+            for (DateTime t = new DateTime(now.Year, now.Month, now.Day, now.Hour, now.Minute, 0).AddMinutes(-1); t >= begin; t = t.AddMinutes(-1))
+            {
+                // 每分钟走的步数与成交笔数同实时行情(每 walkms 一步)
+                Bar bar = new Bar { time = t, c = c.last, h = c.last, l = c.last };
+                for (int i = 0; i < Math.Max(1, 60000 / state.walkms); i++)
+                {
+                    c.last = Walk(state, c);
+                    bar.h = Math.Max(bar.h, c.last);
+                    bar.l = Math.Min(bar.l, c.last);
+                    bar.v += m_oRandom.Next(1, 20);
+                }
+                bar.o = c.last;
+                bars.Insert(0, bar);
+                c.volume += bar.v;
+                c.turnover += bar.c * bar.v * c.agreeunit;
+            }
+            c.last = last;
+            if (bars.Count == 0)
+                return;
+            c.minutes.AddRange(bars);
+            c.open = c.open > 0 ? c.open : bars[0].o;
+            c.high = Math.Max(c.high, bars.Max(b => b.h));
+            c.low = Math.Min(c.low, bars.Min(b => b.l));
+        }
+
+        /// <summary>
         /// 某周期的全部K线(按时间升序):日及以上由历史日线加当日合成,日内由分钟线合成
         /// </summary>
         public static List<Bar> Bars(Contract c, int minutes)

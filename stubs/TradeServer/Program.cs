@@ -230,8 +230,9 @@ namespace TradeServer
 
         private static List<Push> Quotes(List<Contract> list)
         {
-            List<Push> pushes = new List<Push> { new Push { Pi = 1, Body = TradeService.QuoteString(list) } };
-            pushes.AddRange(list.Select(c => new Push { Pi = 2, Body = m_oService.Depth(c) }));
+            // 盘口先于行情:报价牌收到行情时读取的盘口(卖价、买价)已是这一笔的
+            List<Push> pushes = list.Select(c => new Push { Pi = 2, Body = m_oService.Depth(c) }).ToList();
+            pushes.Add(new Push { Pi = 1, Body = TradeService.QuoteString(list) });
             pushes.AddRange(TakePushes());
             return pushes;
         }

@@ -184,7 +184,7 @@ namespace TradeServer
             Account acc = Acc(body, didKey);
             string begin = DateOnly(Str(body, beginKey)), end = DateOnly(Str(body, endKey));
             return list.Where(o => did(o) == acc.did && string.CompareOrdinal(date(o), begin) >= 0 && (end == "" || string.CompareOrdinal(date(o), end) < 0))
-                .Select(o => { Dictionary<string, object> r = row(o); r[MyKeys.HoldOrder_tradedate] = date(o); r[MyKeys.HoldOrder_contractname] = m_oState.ContractName((long)r[MyKeys.HoldOrder_contractid]); return r; })
+                .Select(o => { Dictionary<string, object> r = row(o); r[MyKeys.HoldOrder_tradedate] = date(o); if (r.ContainsKey(MyKeys.HoldOrder_contractid)) r[MyKeys.HoldOrder_contractname] = m_oState.ContractName((long)r[MyKeys.HoldOrder_contractid]); return r; })
                 .ToList();
         }
 
@@ -366,14 +366,7 @@ namespace TradeServer
         {
             JArray ids = body is JObject ? body[MyKeys.Chart_TimeLine_id] as JArray : null;
             Contract c = ContractOf(ids == null || ids.Count == 0 ? "" : ids[0].ToString());
-            // 本交易时段的开始:不晚于现在的最近一个"日期 + 首段开始时间"
-            DateTime begin = DateTime.Today;
-            if (m_oState.sessions.Count > 0)
-            {
-                begin = DateTime.Today.Add(TimeSpan.Parse(m_oState.sessions[0]["bntime"], CultureInfo.InvariantCulture));
-                if (begin > DateTime.Now)
-                    begin = begin.AddDays(-1);
-            }
+            DateTime begin = m_oState.SessionBegin();
             return new Dictionary<string, object>
             {
                 { MyKeys.DataPacket_body_kqn, c.minutes.Where(x => x.time >= begin).Select(x => new Dictionary<string, object>
@@ -900,7 +893,7 @@ namespace TradeServer
                         { MyKeys.WarehouseReceiptDeliver_res_diff, bl.Sum(b => b.wght - b.wghtsd) }, { MyKeys.WarehouseReceiptDeliver_res_time, d.time }, { MyKeys.WarehouseReceiptDeliver_res_descn, d.descn },
                         { MyKeys.WarehouseReceiptDeliver_res_transactor, d.transactor }, { MyKeys.WarehouseReceiptDeliver_res_certtype, d.certtype }, { MyKeys.WarehouseReceiptDeliver_res_certcode, d.certcode },
                         { MyKeys.WarehouseReceiptDeliver_res_fee, d.fee }, { MyKeys.WarehouseReceiptDeliver_res_editor, d.editor }, { MyKeys.WarehouseReceiptDeliver_res_auditor, d.auditor },
-                        { MyKeys.WarehouseReceiptDeliver_res_wghtunit, "克" }, { MyKeys.WarehouseReceiptDeliver_res_dltime, d.dltime },
+                        { MyKeys.WarehouseReceiptDeliver_res_wghtunit, m_oState.receipts.Where(r => r.blocks.Any(b => d.bnids.Contains(b.bnid))).Select(r => r.wghtunit).FirstOrDefault() }, { MyKeys.WarehouseReceiptDeliver_res_dltime, d.dltime },
                     };
                 }).ToList();
         }
@@ -915,25 +908,29 @@ namespace TradeServer
                 throw new RefuseException(-500004, "提货单不存在");
             List<Tuple<Receipt, Block>> bl = m_oState.receipts.SelectMany(r => r.blocks.Where(b => d.bnids.Contains(b.bnid)).Select(b => Tuple.Create(r, b))).ToList();
             string san = string.Join(",", bl.Select(p => p.Item2.san).Distinct()), dan = string.Join(",", bl.Select(p => p.Item2.dan).Distinct());
-            return new Dictionary<string, object>
-            {
-                { MyKeys.WarehouseReceiptDeliverDetail_res_body_hd, new Dictionary<string, object>
+            Dictionary<string, object> hd = new Dictionary<string, object>
                     {
-                        { MyKeys.WarehouseReceiptDeliverDetail_res_time, d.time }, { MyKeys.WarehouseReceiptDeliverDetail_res_dltime, d.dltime },
+                        { MyKeys.WarehouseReceiptDeliverDetail_res_time, d.time },
                         { MyKeys.WarehouseReceiptDeliverDetail_res_drname, d.drname }, { MyKeys.WarehouseReceiptDeliverDetail_res_ctname, m_oState.ContractName(d.ctid) },
                         { MyKeys.WarehouseReceiptDeliverDetail_res_transactor, d.transactor }, { MyKeys.WarehouseReceiptDeliverDetail_res_certtype, d.certtype },
                         { MyKeys.WarehouseReceiptDeliverDetail_res_certcode, d.certcode }, { MyKeys.WarehouseReceiptDeliverDetail_res_dlcode, d.dlcode },
                         { MyKeys.WarehouseReceiptDeliverDetail_res_rpcodes, d.rpcodes }, { MyKeys.WarehouseReceiptDeliverDetail_res_whname, m_oState.WareHouseName(d.whid) },
-                        { MyKeys.WarehouseReceiptDeliverDetail_res_qty, (decimal)bl.Count }, { MyKeys.WarehouseReceiptDeliverDetail_res_wghtunit, "克" },
+                        { MyKeys.WarehouseReceiptDeliverDetail_res_qty, (decimal)bl.Count }, { MyKeys.WarehouseReceiptDeliverDetail_res_wghtunit, bl.Select(p => p.Item1.wghtunit).FirstOrDefault() },
                         { MyKeys.WarehouseReceiptDeliverDetail_res_wghtsd, bl.Sum(p => p.Item2.wghtsd) }, { MyKeys.WarehouseReceiptDeliverDetail_res_wght, bl.Sum(p => p.Item2.wght) },
                         { MyKeys.WarehouseReceiptDeliverDetail_res_diff, bl.Sum(p => p.Item2.wght - p.Item2.wghtsd) },
                         { MyKeys.WarehouseReceiptDeliverDetail_res_san, san }, { MyKeys.WarehouseReceiptDeliverDetail_res_dan, dan },
-                    } },
+                    };
+            // 未提货的单子不带提货时间
+            if (d.dltime != "")
+                hd[MyKeys.WarehouseReceiptDeliverDetail_res_dltime] = d.dltime;
+            return new Dictionary<string, object>
+            {
+                { MyKeys.WarehouseReceiptDeliverDetail_res_body_hd, hd },
                 { MyKeys.WarehouseReceiptDeliverDetail_res_body_mr, bl.GroupBy(p => p.Item2.brand).Select(g => new Dictionary<string, object>
                     {
                         { MyKeys.WarehouseReceiptDeliverDetail_res_mr_brand, g.Key }, { MyKeys.WarehouseReceiptDeliverDetail_res_mr_san, string.Join(",", g.Select(p => p.Item2.san).Distinct()) },
                         { MyKeys.WarehouseReceiptDeliverDetail_res_mr_dan, string.Join(",", g.Select(p => p.Item2.dan).Distinct()) }, { MyKeys.WarehouseReceiptDeliverDetail_res_mr_qty, (decimal)g.Count() },
-                        { MyKeys.WarehouseReceiptDeliverDetail_res_mr_wghtunit, "克" }, { MyKeys.WarehouseReceiptDeliverDetail_res_mr_wghtsd, g.Sum(p => p.Item2.wghtsd) },
+                        { MyKeys.WarehouseReceiptDeliverDetail_res_mr_wghtunit, g.First().Item1.wghtunit }, { MyKeys.WarehouseReceiptDeliverDetail_res_mr_wghtsd, g.Sum(p => p.Item2.wghtsd) },
                         { MyKeys.WarehouseReceiptDeliverDetail_res_mr_wght, g.Sum(p => p.Item2.wght) }, { MyKeys.WarehouseReceiptDeliverDetail_res_mr_diff, g.Sum(p => p.Item2.wght - p.Item2.wghtsd) },
                     }).ToList() },
                 { MyKeys.WarehouseReceiptDeliverDetail_res_body_bn, bl.Select(p => new Dictionary<string, object>

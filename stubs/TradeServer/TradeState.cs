@@ -151,7 +151,7 @@ namespace TradeServer
     public class Receipt
     {
         public long rpid, did, whid, ctid;
-        public string rpcode, drcode, drname, wghtunit = "克", time;
+        public string rpcode, drcode, drname, wghtunit = "0", time;
         public List<Block> blocks = new List<Block>();
     }
 
@@ -217,6 +217,15 @@ namespace TradeServer
         [JsonIgnore] public List<Delivery> deliveries = new List<Delivery>();
         [JsonIgnore] private long m_lSerial;
 
+        /// <summary>本交易时段的开始:不晚于现在的最近一个"日期 + 首段开始时间"(无交易时段为今日零点)</summary>
+        public DateTime SessionBegin()
+        {
+            if (sessions.Count == 0)
+                return DateTime.Today;
+            DateTime begin = DateTime.Today.Add(TimeSpan.Parse(sessions[0]["bntime"], System.Globalization.CultureInfo.InvariantCulture));
+            return begin > DateTime.Now ? begin.AddDays(-1) : begin;
+        }
+
         /// <summary>读取数据文件</summary>
         public static TradeState Load(string file)
         {
@@ -228,6 +237,8 @@ namespace TradeServer
                 c.high = c.low = c.last;
                 c.anchor = c.yrp > 0 ? c.yrp : c.last;
                 c.qt = Now();
+                if (c.tradestatus == 1)
+                    Market.SeedMinutes(state, c, state.SessionBegin());
             }
             // 仓单的入库流水
             foreach (Receipt r in state.receipts)

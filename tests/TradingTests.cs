@@ -1,0 +1,238 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using HolyskyComm;
+using HolyskyComm.library;
+using HolyskyComm.message;
+using Xunit;
+
+namespace MemberClient.Tests
+{
+    /// <summary>
+    /// Trading screens (issue 8) against the trading server stand-in: the order and close dialogs,
+    /// the hold and pending-order panes, driven as the user drives them, with BizCommCenter and the
+    /// bus between. The confirm boxes are switched off while they run.
+    /// </summary>
+    [Collection(TradeServerFixture.Collection)]
+    public class TradingTests : IDisposable
+    {
+        private readonly TradeServerFixture m_oFixture;
+        private readonly HSMessageClient m_oClient = new HSMessageClient();
+        private readonly BlockingCollection<HSMessageStruct> m_oReplies = new BlockingCollection<HSMessageStruct>();
+        private readonly long m_lDid;
+        // Message boxes are modal: each one the forms open is closed and its text kept.
+        private readonly System.Windows.Forms.Timer m_oBoxTimer = new System.Windows.Forms.Timer { Interval = 100 };
+        private readonly List<string> m_listBoxes = new List<string>();
+        private readonly bool m_bPreConfirm = GlobalInfo.g_oAccountLocalSystemInfo.m_bIsOrderPreConfirm;
+        private readonly bool m_bBackConfirm = GlobalInfo.g_oAccountLocalSystemInfo.m_bIsOrderBackConfirm;
+
+        public TradingTests(TradeServerFixture fixture)
+        {
+            m_oFixture = fixture;
+            // The forms send to Program.g_BizComm (Program is internal, as the first commit has it).
+            typeof(BizCommCenter).Assembly.GetType("MemberClient.Program").GetField("g_BizComm").SetValue(null, fixture.Biz);
+            GlobalInfo.g_oAccountLocalSystemInfo.m_bIsOrderPreConfirm = false;
+            GlobalInfo.g_oAccountLocalSystemInfo.m_bIsOrderBackConfirm = false;
+            m_oClient.Identity = "tests.trading." + Guid.NewGuid().ToString("N");
+            m_oClient.MessageReceived += (s, e) => m_oReplies.Add((HSMessageStruct)e.Message.Annex);
+            m_oClient.Connect(HSMessageServer.ServerSite);
+            m_oBoxTimer.Tick += (s, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().FullName.Contains("MessageBox")).ToList())
+                {
+                    m_listBoxes.Add(string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text)));
+                    box.Close();
+                }
+            };
+            m_oBoxTimer.Start();
+
+            string hash = HSMD5.Instance().GetMD5("100001_123456", 3);
+            GlobalInfo.g_oLoginInfo = new LoginInfo();
+            GlobalInfo.g_oLoginInfo.m_oTraderInfo.m_szAccount = "100001";
+            GlobalInfo.g_oLoginInfo.m_oTraderInfo.m_szClientPassWord = hash;
+            Ask((int)enumProtocol.enum_S2C_Service_CheckUser, new Dictionary<string, object> { { MyKeys.LoginInfo_req_account, "100001" }, { MyKeys.LoginInfo_req_pwd, hash } });
+            m_lDid = GlobalInfo.g_oLoginInfo.m_oTraderInfo.m_lDid;
+            // Contracts and their trading parameters, as MainForm loads them after login.
+            Ask((int)MsgNo.MsgNo_MdQry_Contract, new Dictionary<string, object> { { MyKeys.Contract_id, new System.Collections.ArrayList() } });
+            Ask((int)MsgNo.MsgNo_BfGetCommodityInfo, null);
+        }
+
+        private HSMessageStruct Ask(int id, Dictionary<string, object> content)
+        {
+            int quantity = GlobalInfo.g_iMsgQuantity;
+            HSMessageStruct msg = new HSMessageStruct { Sender = m_oClient.Identity, Receiver = m_oFixture.Biz.ServiceIdentity, Content = content };
+            msg.Sign = string.Format(GlobalInfo.g_MsgFormat, id, (int)enHSMessageType.Request, quantity);
+            m_oClient.Notify(msg.Receiver, msg.oMessageDocument);
+            HSMessageStruct reply;
+            while (m_oReplies.TryTake(out reply, 20000))
+            {
+                if (reply.MsgId == id && reply.MsgQuantity == quantity)
+                    return reply;
+            }
+            throw new TimeoutException(id + " got no reply");
+        }
+
+        private void SetPrice(int ctid, string price)
+        {
+            using (WebClient web = new WebClient())
+            {
+                web.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
+                web.UploadString(string.Format("http://127.0.0.1:{0}/tradeweb/control/price", m_oFixture.Port), "ctid=" + ctid + "&price=" + price);
+            }
+        }
+
+        private DataRow Order(int ctid, int oc, int bs, decimal price, decimal qty)
+        {
+            HSMessageStruct reply = Ask((int)enMessageType_B2C.Trade_Order, new Dictionary<string, object>
+            {
+                { MyKeys.CommitOrder_did, m_lDid }, { MyKeys.CommitOrder_contractid, (long)ctid }, { MyKeys.CommitOrder_ordertype, (int)enOrderType.Open },
+                { MyKeys.CommitOrder_opencloseflag, oc }, { MyKeys.CommitOrder_buysellflag, bs }, { MyKeys.CommitOrder_orderprice, price },
+                { MyKeys.CommitOrder_orderqty, qty }, { MyKeys.CommitOrder_requesttime, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") }, { MyKeys.CommitOrder_lttype, 0 },
+            });
+            Assert.Equal(enHSMessageType.Response, reply.MsgType);
+            return ((DataSet)reply.Content).Tables[MyKeys.DataPacket_body_limitorder].Rows[0];
+        }
+
+        // Runs the form's message loop until the condition holds (replies reach forms by BeginInvoke).
+        private static bool Pump(Func<bool> done)
+        {
+            Stopwatch sw = Stopwatch.StartNew();
+            while (!done() && sw.ElapsedMilliseconds < 20000)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return done();
+        }
+
+        private static T Field<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+        }
+
+        public void Dispose()
+        {
+            GlobalInfo.g_oAccountLocalSystemInfo.m_bIsOrderPreConfirm = m_bPreConfirm;
+            GlobalInfo.g_oAccountLocalSystemInfo.m_bIsOrderBackConfirm = m_bBackConfirm;
+            m_oBoxTimer.Dispose();
+            m_oClient.Dispose();
+        }
+
+        // D1, D4: an order from the order dialog fills, and the hold-order pane shows the new hold.
+        [Fact]
+        public void Order_dialog_open_fills_and_shows_in_the_hold_pane()
+        {
+            SetPrice(1, "560.00");
+            HoldOrderForm pane = new HoldOrderForm();
+            pane.Show();
+            DataGridView view = Field<DataGridView>(pane, "view_main");
+            Control wait = Field<Control>(pane, "ntLoadingCircle");
+            Assert.True(Pump(() => !wait.Visible));
+            int before = view.Rows.Count;
+
+            Order_EditForm dialog = new Order_EditForm();
+            dialog.m_oOrderSubmitInfo = new OrderSubmitInfo { m_lContractId = 1, m_iBuyOrSellType = 1, m_dbSumitPrice = 570.00m };
+            dialog.Show();
+            Field<NumericUpDown>(dialog, "nud_qty").Value = 1;
+            Field<Button>(dialog, "b_submit").PerformClick();
+            Assert.True(Pump(() => dialog.DialogResult == DialogResult.OK), Field<Label>(dialog, "l_errnotice").Text);
+            dialog.Dispose();
+            Assert.True(Pump(() => view.Rows.Count == before + 1), "rows " + view.Rows.Count + " before " + before);
+            pane.Close();
+        }
+
+        // D2: closing a hold from the hold-order pane (its number, remaining qty, opposite side)
+        // sends a close order for that hold; it fills into a close order with the hold's P/L.
+        [Fact]
+        public void Close_dialog_closes_the_chosen_hold_with_its_PL()
+        {
+            SetPrice(3, "230.00");
+            Order(3, (int)enOpenOrClose.Open, (int)enBuyOrSellType.Buy, 235.00m, 1m);
+            string limit = Order(3, (int)enOpenOrClose.Open, (int)enBuyOrSellType.Buy, 235.00m, 2m)[MyKeys.LimitOrder_ordernumber].ToString();
+            string number = ((DataTable)Ask(11005, new Dictionary<string, object> { { MyKeys.OpenOrder_req_did, m_lDid } }).Content).Rows.Cast<DataRow>()
+                .Single(r => r[MyKeys.OpenOrder_limitordernumber].ToString() == limit)[MyKeys.OpenOrder_holdordernumber].ToString();
+            DataTable holds = (DataTable)Ask((int)enumProtocol.enum_S2C_HoldOrder, new Dictionary<string, object> { { MyKeys.HoldOrder_req_did, m_lDid } }).Content;
+            DataRow hold = holds.Rows.Cast<DataRow>().Single(r => r[MyKeys.HoldOrder_holdordernumber].ToString() == number);
+            SetPrice(3, "240.00");
+
+            CloseOrder_EditForm dialog = new CloseOrder_EditForm();
+            dialog.m_oOrderSubmitInfo = new OrderSubmitInfo { m_lContractId = 3, m_iBuyOrSellType = 2, m_strHoldOrderNumber = number, m_dbSumitQty = 2m, m_dbSumitPrice = 235.00m };
+            dialog.Show();
+            Field<Button>(dialog, "b_submit").PerformClick();
+            Assert.True(Pump(() => dialog.DialogResult == DialogResult.OK), Field<Label>(dialog, "l_errnotice").Text);
+            dialog.Dispose();
+
+            DataRow close = ((DataTable)Ask((int)HSMessageConstant.Cmd_TradeMember_GetMyCloseOrder, new Dictionary<string, object> { { MyKeys.CloseOrder_req_did, m_lDid } }).Content)
+                .Rows.Cast<DataRow>().Single(r => r[MyKeys.CloseOrder_holdordernumber].ToString() == number);
+            Assert.Equal(2m, decimal.Parse(close[MyKeys.CloseOrder_qty].ToString()));
+            decimal holdprice = decimal.Parse(hold[MyKeys.HoldOrder_holdprice].ToString());
+            decimal closeprice = decimal.Parse(close[MyKeys.CloseOrder_closeprice].ToString());
+            Assert.InRange(closeprice, 235.00m, 245.00m);
+            Assert.Equal((closeprice - holdprice) * 2 * 1000, decimal.Parse(close[MyKeys.CloseOrder_closepl].ToString()));
+        }
+
+        // D3: a limit order that waits is listed in the pending pane; a double-click cancels it.
+        [Fact]
+        public void Pending_pane_lists_a_waiting_order_and_cancels_it()
+        {
+            SetPrice(1, "560.00");
+            string number = Order(1, (int)enOpenOrClose.Open, (int)enBuyOrSellType.Buy, 500.00m, 1m)[MyKeys.LimitOrder_ordernumber].ToString();
+
+            LimitOrderForm form = new LimitOrderForm();
+            form.Show();
+            DataGridView view = Field<DataGridView>(form, "view_main");
+            Func<DataGridViewRow> row = () => view.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => r.Cells[MyKeys.LimitOrder_ordernumber].Value.ToString() == number);
+            Assert.True(Pump(() => row() != null));
+
+            MethodInfo doubleClick = typeof(LimitOrderForm).GetMethod("view_main_CellMouseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic);
+            doubleClick.Invoke(form, new object[] { view, new DataGridViewCellMouseEventArgs(1, row().Index, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)) });
+            Assert.True(Pump(() => row() != null && row().Cells[MyKeys.LimitOrder_orderstatus].Value.ToString() == GlobalInfo.dir_LimitOrderStatus[3]));
+            form.Close();
+        }
+
+        // D3, multi-select pane: the ticked waiting orders are cancelled together.
+        [Fact]
+        public void Multi_select_pane_cancels_the_ticked_orders()
+        {
+            SetPrice(2, "7800");
+            string[] numbers = new[] { Order(2, 1, 1, 7000m, 1m), Order(2, 1, 1, 7010m, 1m) }.Select(r => r[MyKeys.LimitOrder_ordernumber].ToString()).ToArray();
+
+            MulSelLimitOrderForm form = new MulSelLimitOrderForm();
+            form.Show();
+            DataGridView view = Field<DataGridView>(form, "view_main");
+            Func<string, DataGridViewRow> row = n => view.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => r.Cells[MyKeys.LimitOrder_ordernumber].Value.ToString() == n);
+            Assert.True(Pump(() => numbers.All(n => row(n) != null)));
+            MethodInfo click = typeof(MulSelLimitOrderForm).GetMethod("view_main_CellMouseClick", BindingFlags.Instance | BindingFlags.NonPublic);
+            foreach (string n in numbers)
+                click.Invoke(form, new object[] { view, new DataGridViewCellMouseEventArgs(view.Columns["view_check"].Index, row(n).Index, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) });
+            Field<Button>(form, "b_cancle").PerformClick();
+
+            string cancelled = GlobalInfo.dir_LimitOrderStatus[3];
+            Assert.True(Pump(() => numbers.All(n => row(n) != null && row(n).Cells[MyKeys.LimitOrder_orderstatus].Value.ToString() == cancelled)));
+            form.Close();
+        }
+
+        // D2, refused: a hold the server no longer has is refused; the dialog stays open and
+        // shows the server's reason.
+        [Fact]
+        public void Close_dialog_shows_the_reason_when_the_server_refuses()
+        {
+            CloseOrder_EditForm dialog = new CloseOrder_EditForm();
+            dialog.m_oOrderSubmitInfo = new OrderSubmitInfo { m_lContractId = 3, m_iBuyOrSellType = 2, m_strHoldOrderNumber = "NO-SUCH-HOLD", m_dbSumitQty = 1m, m_dbSumitPrice = 200.00m };
+            dialog.Show();
+            Field<Button>(dialog, "b_submit").PerformClick();
+            Label notice = Field<Label>(dialog, "l_errnotice");
+            Assert.True(Pump(() => m_listBoxes.Count > 0), notice.Text);
+            Assert.Contains("-400008", notice.Text);
+            Assert.NotEqual(DialogResult.OK, dialog.DialogResult);
+            dialog.Dispose();
+        }
+    }
+}
