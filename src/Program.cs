@@ -52,9 +52,7 @@ namespace MemberClient
             AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(CurrentDomain_UnhandledException);
 
             g_BizComm = new BizCommCenter();
-#if MAINFORM
             Application.Run(new MainForm());
-#endif
             if (g_SocketConnect != null)
             {
                 g_SocketConnect.Dispose();

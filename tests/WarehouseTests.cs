@@ -1,0 +1,201 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using HolyskyComm;
+using HolyskyComm.library;
+using HolyskyComm.message;
+using MemberClient.Controls;
+using Xunit;
+
+namespace MemberClient.Tests
+{
+    /// <summary>
+    /// 仓单管理 (issue 11) against the trading server stand-in, driven through the forms' own handlers.
+    /// </summary>
+    [Collection(TradeServerFixture.Collection)]
+    public class WarehouseTests : IDisposable
+    {
+        private readonly TradeServerFixture m_oFixture;
+        private readonly HSMessageClient m_oClient = new HSMessageClient();
+        private readonly BlockingCollection<HSMessageStruct> m_oReplies = new BlockingCollection<HSMessageStruct>();
+        // Message boxes are modal: each one is answered 是 (where asked) and its text kept.
+        private readonly System.Windows.Forms.Timer m_oBoxTimer = new System.Windows.Forms.Timer { Interval = 100 };
+        private readonly List<string> m_listBoxes = new List<string>();
+
+        public WarehouseTests(TradeServerFixture fixture)
+        {
+            m_oFixture = fixture;
+            typeof(BizCommCenter).Assembly.GetType("MemberClient.Program").GetField("g_BizComm").SetValue(null, fixture.Biz);
+            m_oClient.Identity = "tests.warehouse." + Guid.NewGuid().ToString("N");
+            m_oClient.MessageReceived += (s, e) => m_oReplies.Add((HSMessageStruct)e.Message.Annex);
+            m_oClient.Connect(HSMessageServer.ServerSite);
+            m_oBoxTimer.Tick += (s, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().FullName.Contains("MessageBox")).ToList())
+                {
+                    m_listBoxes.Add(string.Join("|", box.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+                        .Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(box))));
+                    box.DialogResult = DialogResult.Yes;
+                }
+            };
+            m_oBoxTimer.Start();
+
+            // As LoginForm: log in, then the warehouse list; as MainForm: the contracts.
+            string hash = HSMD5.Instance().GetMD5("100001_123456", 3);
+            GlobalInfo.g_oLoginInfo = new LoginInfo();
+            GlobalInfo.g_oLoginInfo.m_oTraderInfo.m_szAccount = "100001";
+            GlobalInfo.g_oLoginInfo.m_oTraderInfo.m_szClientPassWord = hash;
+            Ask((int)enumProtocol.enum_S2C_Service_CheckUser, new Dictionary<string, object> { { MyKeys.LoginInfo_req_account, "100001" }, { MyKeys.LoginInfo_req_pwd, hash } });
+            Ask((int)enumProtocol.enum_S2C_WareHouse, new Dictionary<string, object> { { MyKeys.LoginInfo_did, GlobalInfo.g_oLoginInfo.m_oTraderInfo.m_lDid } });
+            Ask((int)MsgNo.MsgNo_MdQry_Contract, new Dictionary<string, object> { { MyKeys.Contract_id, new System.Collections.ArrayList() } });
+        }
+
+        private HSMessageStruct Ask(int id, Dictionary<string, object> content)
+        {
+            int quantity = GlobalInfo.g_iMsgQuantity;
+            HSMessageStruct msg = new HSMessageStruct { Sender = m_oClient.Identity, Receiver = m_oFixture.Biz.ServiceIdentity, Content = content };
+            msg.Sign = string.Format(GlobalInfo.g_MsgFormat, id, (int)enHSMessageType.Request, quantity);
+            m_oClient.Notify(msg.Receiver, msg.oMessageDocument);
+            HSMessageStruct reply;
+            while (m_oReplies.TryTake(out reply, 20000))
+            {
+                if (reply.MsgId == id && reply.MsgQuantity == quantity)
+                    return reply;
+            }
+            throw new TimeoutException(id + " got no reply");
+        }
+
+        // Runs the message loop until the condition holds (replies reach forms by BeginInvoke).
+        private static bool Pump(Func<bool> done)
+        {
+            Stopwatch sw = Stopwatch.StartNew();
+            while (!done() && sw.ElapsedMilliseconds < 20000)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return done();
+        }
+
+        private static T Field<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+        }
+
+        private static List<DataRow> Rows(DataGridView view)
+        {
+            return view.Rows.Cast<DataGridViewRow>().Select(r => ((DataRowView)r.DataBoundItem).Row).ToList();
+        }
+
+        private static void Select(DataGridView view, Func<DataRow, bool> which)
+        {
+            view.Rows.Cast<DataGridViewRow>().First(r => which(((DataRowView)r.DataBoundItem).Row)).Selected = true;
+        }
+
+        // Fills the application as the user does: receipts of the first contract and warehouse,
+        // the first bars ticked, the pickup person, and the delivery password.
+        private static void FillApplication(OutStorageApplyForm apply, int bars, string password)
+        {
+            TreeListView tree = Field<TreeListView>(apply, "tlv_warehousereceipt");
+            foreach (TreeListViewItem bar in tree.Items[0].Items.Take(bars))
+                bar.Checked = true;
+            Field<TextBox>(apply, "t__transactor").Text = "李四";
+            Field<TextBox>(apply, "t_certcode").Text = "110101199001011234";
+            Field<TextBox>(apply, "t_outstorage_pwd").Text = password;
+            Field<Button>(apply, "b_submit").PerformClick();
+        }
+
+        public void Dispose()
+        {
+            m_oBoxTimer.Dispose();
+            m_oClient.Dispose();
+        }
+
+        // G1: the receipt query lists the trader's receipts; choosing a contract and 查询 lists that
+        // contract's receipts only.
+        [Fact]
+        public void Receipt_query_by_contract_lists_only_that_contracts_receipts()
+        {
+            WarehouseReceiptForm form = new WarehouseReceiptForm();
+            form.Show();
+            DataGridView view = Field<DataGridView>(form, "view_main");
+            Assert.True(Pump(() => view.Rows.Count == 2));
+
+            ComboBox contract = Field<ComboBox>(form, "cbb_contract");
+            contract.SelectedValue = 2L;
+            Field<Button>(form, "b_search").PerformClick();
+            Assert.True(Pump(() => view.Rows.Count == 1));
+            DataRow row = Rows(view).Single();
+            Assert.Equal("RP0002", row[MyKeys.WarehouseReceipt_res_rpcode]);
+            Assert.Equal(2m, decimal.Parse(row[MyKeys.WarehouseReceipt_res_qty].ToString()));
+            form.Close();
+        }
+
+        // G4, G3, G6, G7: 新增 applies for two ticked bars, which shows as a pending bill; 注销
+        // (answered 是) moves it from the bill list to the cancelled list.
+        [Fact]
+        public void Applied_bars_show_as_pending_bill_then_cancelled()
+        {
+            WarehouseReceiptOutStorageForm bills = new WarehouseReceiptOutStorageForm();
+            bills.Show();
+            DataGridView view = Field<DataGridView>(bills, "view_main");
+            Assert.True(Pump(() => !Field<Control>(bills, "ntLoadingCircle").Visible));
+            List<string> before = Rows(view).Select(r => r[MyKeys.WarehouseReceiptDeliver_res_dlcode].ToString()).ToList();
+
+            using (System.Windows.Forms.Timer driver = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                driver.Tick += (s, e) =>
+                {
+                    OutStorageApplyForm apply = Application.OpenForms.OfType<OutStorageApplyForm>().FirstOrDefault();
+                    if (apply != null && ((ListView)Field<TreeListView>(apply, "tlv_warehousereceipt")).Items.Count > 0)
+                    {
+                        driver.Stop();
+                        FillApplication(apply, 2, "333333");
+                    }
+                };
+                driver.Start();
+                Field<Button>(bills, "b_new").PerformClick();
+            }
+            Assert.Contains(m_listBoxes, t => t.Contains("提交出库申请成功!"));
+
+            Func<DataRow> bill = () => Rows(view).FirstOrDefault(r => !before.Contains(r[MyKeys.WarehouseReceiptDeliver_res_dlcode].ToString()));
+            Assert.True(Pump(() => bill() != null), "no new bill");
+            Assert.Equal("待提货", bill()[MyKeys.WarehouseReceiptDeliver_res_status_str]);
+            Assert.Equal(2m, decimal.Parse(bill()[MyKeys.WarehouseReceiptDeliver_res_qty].ToString()));
+            string dlcode = bill()[MyKeys.WarehouseReceiptDeliver_res_dlcode].ToString();
+
+            Select(view, r => r[MyKeys.WarehouseReceiptDeliver_res_dlcode].ToString() == dlcode);
+            Field<Button>(bills, "b_logout").PerformClick();
+            Assert.True(Pump(() => bill() == null), string.Join(" / ", m_listBoxes));
+            Assert.Contains(m_listBoxes, t => t.Contains("提货单注销成功!"));
+            bills.Close();
+
+            WarehouseReceiptOutStorageCancleForm cancelled = new WarehouseReceiptOutStorageCancleForm();
+            cancelled.Show();
+            DataGridView cview = Field<DataGridView>(cancelled, "view_main");
+            Assert.True(Pump(() => Rows(cview).Any(r => r[MyKeys.WarehouseReceiptDeliver_res_dlcode].ToString() == dlcode)));
+            Assert.Equal("提货单作废", Rows(cview).First(r => r[MyKeys.WarehouseReceiptDeliver_res_dlcode].ToString() == dlcode)[MyKeys.WarehouseReceiptDeliver_res_status_str]);
+            cancelled.Close();
+        }
+
+        // G4, refused: a delivery password under 6 characters is refused by the form; nothing is sent.
+        [Fact]
+        public void A_short_delivery_password_is_refused()
+        {
+            OutStorageApplyForm apply = new OutStorageApplyForm();
+            apply.Show();
+            Assert.True(Pump(() => ((ListView)Field<TreeListView>(apply, "tlv_warehousereceipt")).Items.Count > 0));
+            FillApplication(apply, 1, "123");
+            Assert.True(Pump(() => m_listBoxes.Count > 0));
+            Assert.Contains("提货密码长度必须为6-16位", m_listBoxes[0]);
+            Assert.True(Field<Button>(apply, "b_submit").Enabled);
+            apply.Close();
+        }
+    }
+}
