@@ -557,17 +557,11 @@ namespace MemberClient
                         // flag leaves the icon as it was.
                         if (decimal.TryParse(view_main.Rows[e.RowIndex].Cells[MyKeys.Contract_quote_flag].Value.ToString(), out cfdata))
                         {
-                            if (cfdata < new decimal(0))
+                            Image oTrend = Program.g_Picture.GetPNG(cfdata < new decimal(0) ? "quote_down" : cfdata > new decimal(0) ? "quote_up" : "quote_equal");
+                            // Mono repaints a cell on every Value set, even of the same image: set only a change
+                            if (view_main[MyKeys.Contract_fluctuat, e.RowIndex].Value != oTrend)
                             {
-                                view_main[MyKeys.Contract_fluctuat, e.RowIndex].Value = Program.g_Picture.GetPNG("quote_down");
-                            }
-                            else if (cfdata > new decimal(0))
-                            {
-                                view_main[MyKeys.Contract_fluctuat, e.RowIndex].Value = Program.g_Picture.GetPNG("quote_up");
-                            }
-                            else
-                            {
-                                view_main[MyKeys.Contract_fluctuat, e.RowIndex].Value = Program.g_Picture.GetPNG("quote_equal");
+                                view_main[MyKeys.Contract_fluctuat, e.RowIndex].Value = oTrend;
                             }
                         }
 

@@ -86,16 +86,31 @@ namespace MemberClient.Resources
             {
                 return null;
             }
-            Bitmap bmp = new Bitmap(size.Width, size.Height, PixelFormat.Format32bppArgb);
-            if (m_listBackground.Contains(key))
+            lock (m_dirPNGCache)
             {
-                using (Graphics g = Graphics.FromImage(bmp))
+                // 同名图片只生成一次:表格单元格按引用比较,每次给新图片会不断重绘
+                Image img;
+                if (!m_dirPNGCache.TryGetValue(key, out img))
                 {
-                    g.Clear(Color.FromArgb(235, 241, 250));
+                    Bitmap bmp = new Bitmap(size.Width, size.Height, PixelFormat.Format32bppArgb);
+                    if (m_listBackground.Contains(key))
+                    {
+                        using (Graphics g = Graphics.FromImage(bmp))
+                        {
+                            g.Clear(Color.FromArgb(235, 241, 250));
+                        }
+                    }
+                    img = bmp;
+                    m_dirPNGCache.Add(key, img);
                 }
+                return img;
             }
-            return bmp;
         }
+
+        /// <summary>
+        /// 已生成的 PNG 图片
+        /// </summary>
+        private static readonly Dictionary<string, Image> m_dirPNGCache = new Dictionary<string, Image>();
 
         /// <summary>
         /// 取图标(16×16)
