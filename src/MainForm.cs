@@ -881,9 +881,17 @@ namespace MemberClient
                         frm.Show("登录提醒", szInfo, 500, 10000, 500);
 
                         // Show command 5 displays the window in its current size and position, and
-                        // it is then raised to the foreground above the popup.
-                        ShowWindow(this.Handle, 5);
-                        SetForegroundWindow(this.Handle);
+                        // it is then raised to the foreground above the popup. Without user32 (Mono)
+                        // the failure is only logged, so the forced password change below still runs.
+                        try
+                        {
+                            ShowWindow(this.Handle, 5);
+                            SetForegroundWindow(this.Handle);
+                        }
+                        catch (System.Exception ex)
+                        {
+                            Program.g_HSLog.Write(ex);
+                        }
                     }
                     #endregion
 
@@ -1993,8 +2001,21 @@ namespace MemberClient
                     }
                 }
 
-                //有新公告提醒
-                if (MainForm.IsWindowEnabled(this.Handle) && this.WindowState != FormWindowState.Minimized)
+                //有新公告提醒(无user32时,如Mono下,窗口可用即没有打开的模态窗体)
+                bool bIsWindowEnabled = true;
+                try
+                {
+                    bIsWindowEnabled = MainForm.IsWindowEnabled(this.Handle);
+                }
+                catch (System.Exception ex)
+                {
+                    Program.g_HSLog.Write(ex);
+                    foreach (Form frm in Application.OpenForms)
+                    {
+                        bIsWindowEnabled &= !frm.Modal;
+                    }
+                }
+                if (bIsWindowEnabled && this.WindowState != FormWindowState.Minimized)
                 {
                     if (GlobalInfo.g_IsHasNewBulletin)
                     {
