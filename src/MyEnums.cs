@@ -255,8 +255,8 @@ namespace MemberClient
         MsgClose = 33,
         /// <summary>刷新全部头寸</summary>
         MsgClosePos = 34,
-        /// <summary>刷新斩仓</summary>
-        MsgTradeTherm = 36,
+        /// <summary>持货单已更新(重载持仓,与 Trader_Refresh_AccList 同号)</summary>
+        MsgTradeTherm = 16,
         /// <summary>资金变更通知</summary>
         MsgOrder = 12,
         /// <summary>资金重算(本窗体发出)</summary>

@@ -219,6 +219,63 @@ namespace MemberClient.Tests
             form.Close();
         }
 
+        // F1, N9 (and D4's column): the open funds pane takes up a new hold when the hold query lands
+        // (post 16), and a quote pushed on the bus as SocketConnect pushes it makes it recompute
+        // 浮动盈亏 and broadcast the funds post; the hold pane's column follows the same quote.
+        [Fact]
+        public void Funds_pane_recomputes_float_PL_from_a_new_quote()
+        {
+            Action<decimal> push = price =>
+            {
+                Quote quote = new Quote { id = 1, n = price };
+                GlobalInfo.g_oQuoteList.AddLock(quote.Copy());
+                HSMessageStruct msg = new HSMessageStruct { Sender = m_oClient.Identity, Content = quote };
+                msg.Sign = string.Format(GlobalInfo.g_MsgFormat_Post, (int)EnHSCRMMsgKind.EC_QuoteNotice, (int)EnPostMode.PM_MessageQueue);
+                m_oClient.Broadcast(msg.oMessageDocument);
+            };
+            m_oClient.Subscibe(string.Format(GlobalInfo.g_MsgFormat_Post, (int)PostfixMsgNo.PostfixMsg_UpdateFundInfo, (int)PostfixMsgType.MsgType_Server_Push));
+            TraderFundInfo post = null;
+            Func<decimal?> posted = () =>
+            {
+                HSMessageStruct m;
+                while (m_oReplies.TryTake(out m))
+                    post = m.MsgId == (int)PostfixMsgNo.PostfixMsg_UpdateFundInfo ? (TraderFundInfo)m.Content : post;
+                return post == null ? (decimal?)null : post.m_dbFloatPL;
+            };
+            Action<int> wait = ms => { Stopwatch sw = Stopwatch.StartNew(); Pump(() => sw.ElapsedMilliseconds > ms); };
+            SetPrice(1, "560.00");
+            push(561.00m);
+            TraderFundForm funds = new TraderFundForm();
+            funds.Show();
+            Assert.True(Pump(() => posted() != null));
+
+            // The order's funds post is handled before the hold pane's query brings the new hold.
+            string limit = Order(1, (int)enOpenOrClose.Open, (int)enBuyOrSellType.Buy, 570.00m, 1m)[MyKeys.LimitOrder_ordernumber].ToString();
+            string number = ((DataTable)Ask(11005, new Dictionary<string, object> { { MyKeys.OpenOrder_req_did, m_lDid } }).Content).Rows.Cast<DataRow>()
+                .Single(r => r[MyKeys.OpenOrder_limitordernumber].ToString() == limit)[MyKeys.OpenOrder_holdordernumber].ToString();
+            wait(500);
+            HoldOrderForm holds = new HoldOrderForm();
+            holds.Show();
+            DataGridView holdview = Field<DataGridView>(holds, "view_main");
+            Func<DataGridViewRow> hold = () => holdview.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => r.Cells[MyKeys.HoldOrder_holdordernumber].Value.ToString() == number);
+            Assert.True(Pump(() => hold() != null));
+            decimal net = GlobalInfo.g_dtHoldOrder.Select(MyKeys.HoldOrder_contractid + "='1'")
+                .Sum(r => decimal.Parse(r[MyKeys.HoldOrder_qty].ToString()) * (r[MyKeys.HoldOrder_bsflag].ToString() == "1" ? 1 : -1));
+            decimal holdprice = decimal.Parse(GlobalInfo.g_dtHoldOrder.Select(MyKeys.HoldOrder_holdordernumber + "='" + number + "'")[0][MyKeys.HoldOrder_holdprice].ToString());
+            push(566.00m);
+            wait(500);
+            decimal before = posted().Value;
+
+            push(571.00m);
+            decimal after = before + 5.00m * net * 100;
+            Assert.True(Pump(() => posted() == after), "posted " + posted() + ", expected " + after);
+            Assert.Equal(after.ToString("n2"), Field<DataGridView>(funds, "view_main").Rows[6].Cells[MyKeys.TraderFunds_view_value_1].Value);
+            Assert.True(Pump(() => (hold().Cells[MyKeys.HoldOrder_floatpl].Value ?? "").ToString() == ((571.00m - holdprice) * 100).ToString("n2")),
+                "hold pane shows " + hold().Cells[MyKeys.HoldOrder_floatpl].Value);
+            funds.Close();
+            holds.Close();
+        }
+
         // D2, refused: a hold the server no longer has is refused; the dialog stays open and
         // shows the server's reason.
         [Fact]
