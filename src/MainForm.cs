@@ -42,6 +42,11 @@ namespace MemberClient
         private HSMessageClient m_oMessageClient = new HSMessageClient();
 
         /// <summary>
+        /// 无 user32 的 IsWindowEnabled(如 Mono 下)
+        /// </summary>
+        private bool m_bNoIsWindowEnabled = false;
+
+        /// <summary>
         /// 客户端标识
         /// </summary>
         private string m_szIdentity = string.Empty;
@@ -2003,13 +2008,20 @@ namespace MemberClient
 
                 //有新公告提醒(无user32时,如Mono下,窗口可用即没有打开的模态窗体)
                 bool bIsWindowEnabled = true;
-                try
+                if (!m_bNoIsWindowEnabled)
                 {
-                    bIsWindowEnabled = MainForm.IsWindowEnabled(this.Handle);
+                    try
+                    {
+                        bIsWindowEnabled = MainForm.IsWindowEnabled(this.Handle);
+                    }
+                    catch (System.Exception ex)
+                    {
+                        m_bNoIsWindowEnabled = true;    //只记录一次
+                        Program.g_HSLog.Write(ex);
+                    }
                 }
-                catch (System.Exception ex)
+                if (m_bNoIsWindowEnabled)
                 {
-                    Program.g_HSLog.Write(ex);
                     foreach (Form frm in Application.OpenForms)
                     {
                         bIsWindowEnabled &= !frm.Modal;
