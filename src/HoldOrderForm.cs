@@ -1184,8 +1184,8 @@ namespace MemberClient
                         {
                             // The source is replaced with a copy of the global table before the
                             // rebuild. Later changes to g_dtHoldOrder do not alter what this grid
-                            // filters.
-                            DataTable_Source = GlobalInfo.g_dtHoldOrder.Copy();
+                            // filters. With no holds the cache is null and the getter gives an empty table.
+                            DataTable_Source = GlobalInfo.g_dtHoldOrder == null ? null : GlobalInfo.g_dtHoldOrder.Copy();
                             InitViewData();
                         }
                         break;

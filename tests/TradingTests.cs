@@ -88,13 +88,13 @@ namespace MemberClient.Tests
             }
         }
 
-        private DataRow Order(int ctid, int oc, int bs, decimal price, decimal qty)
+        private DataRow Order(int ctid, int oc, int bs, decimal price, decimal qty, string hold = null)
         {
             HSMessageStruct reply = Ask((int)enMessageType_B2C.Trade_Order, new Dictionary<string, object>
             {
                 { MyKeys.CommitOrder_did, m_lDid }, { MyKeys.CommitOrder_contractid, (long)ctid }, { MyKeys.CommitOrder_ordertype, (int)enOrderType.Open },
                 { MyKeys.CommitOrder_opencloseflag, oc }, { MyKeys.CommitOrder_buysellflag, bs }, { MyKeys.CommitOrder_orderprice, price },
-                { MyKeys.CommitOrder_orderqty, qty }, { MyKeys.CommitOrder_requesttime, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") }, { MyKeys.CommitOrder_lttype, 0 },
+                { MyKeys.CommitOrder_orderqty, qty }, { MyKeys.CommitOrder_requesttime, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") }, { MyKeys.CommitOrder_lttype, 0 }, { MyKeys.CommitOrder_holdordernumber, hold },
             });
             Assert.Equal(enHSMessageType.Response, reply.MsgType);
             return ((DataSet)reply.Content).Tables[MyKeys.DataPacket_body_limitorder].Rows[0];
@@ -274,6 +274,26 @@ namespace MemberClient.Tests
                 "hold pane shows " + hold().Cells[MyKeys.HoldOrder_floatpl].Value);
             funds.Close();
             holds.Close();
+        }
+
+        // D2, D4, D5: when the last hold is closed, the hold pane and the hold-total pane show none.
+        [Fact]
+        public void Closing_the_last_hold_empties_the_hold_panes()
+        {
+            SetPrice(3, "230.00");
+            Order(3, (int)enOpenOrClose.Open, (int)enBuyOrSellType.Buy, 235.00m, 1m);
+            HoldOrderForm pane = new HoldOrderForm();
+            HoldOrderTotalForm total = new HoldOrderTotalForm();
+            pane.Show();
+            total.Show();
+            DataGridView view = Field<DataGridView>(pane, "view_main"), totalview = Field<DataGridView>(total, "view_main");
+            Assert.True(Pump(() => view.Rows.Count > 0 && totalview.Rows.Count > 0));
+            foreach (DataRow hold in ((DataTable)Ask((int)enumProtocol.enum_S2C_HoldOrder, new Dictionary<string, object> { { MyKeys.HoldOrder_req_did, m_lDid } }).Content).Rows)
+                Order(int.Parse(hold[MyKeys.HoldOrder_contractid].ToString()), (int)enOpenOrClose.Close, hold[MyKeys.HoldOrder_bsflag].ToString() == "1" ? 2 : 1, 0m,
+                    decimal.Parse(hold[MyKeys.HoldOrder_qty].ToString()) - decimal.Parse(hold[MyKeys.HoldOrder_fzqty].ToString()), hold[MyKeys.HoldOrder_holdordernumber].ToString());
+            Assert.True(Pump(() => view.Rows.Count == 0 && totalview.Rows.Count == 0), "rows " + view.Rows.Count + ", totals " + totalview.Rows.Count);
+            pane.Close();
+            total.Close();
         }
 
         // D2, refused: a hold the server no longer has is refused; the dialog stays open and
