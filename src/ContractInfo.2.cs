@@ -8,7 +8,7 @@ namespace MemberClient
     // 数组链表  
     public class ContractArrayList : ArrayList
     {
-        // 按商品类型枚举
+        // 按 ContractInfo 类型枚举(供 foreach var 使用)
         public new IEnumerator<ContractInfo> GetEnumerator()
         {
             IEnumerator e = base.GetEnumerator();

@@ -1,13 +1,10 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using HolyskyComm;
 using HolyskyComm.library;
@@ -22,70 +19,19 @@ namespace MemberClient.Tests
     /// driven through the forms against the trading server stand-in.
     /// </summary>
     [Collection(TradeServerFixture.Collection)]
-    public class HistoryTests : IDisposable
+    public class HistoryTests : FormDriver
     {
-        private readonly TradeServerFixture m_oFixture;
-        private readonly HSMessageClient m_oClient = new HSMessageClient();
-        private readonly BlockingCollection<HSMessageStruct> m_oReplies = new BlockingCollection<HSMessageStruct>();
         private readonly long m_lDid;
-        // Message boxes are modal: each one the forms open is closed (OK) and its text kept.
-        private readonly System.Windows.Forms.Timer m_oBoxTimer = new System.Windows.Forms.Timer { Interval = 100 };
-        private readonly List<string> m_listBoxes = new List<string>();
 
-        public HistoryTests(TradeServerFixture fixture)
+        public HistoryTests(TradeServerFixture fixture) : base(fixture, "history")
         {
-            m_oFixture = fixture;
-            typeof(BizCommCenter).Assembly.GetType("MemberClient.Program").GetField("g_BizComm").SetValue(null, fixture.Biz);
-            m_oClient.Identity = "tests.history." + Guid.NewGuid().ToString("N");
-            m_oClient.MessageReceived += (s, e) => m_oReplies.Add((HSMessageStruct)e.Message.Annex);
-            m_oClient.Connect(HSMessageServer.ServerSite);
-            m_oBoxTimer.Tick += (s, e) =>
-            {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().FullName.Contains("MessageBox")).ToList())
-                {
-                    m_listBoxes.Add(string.Join("|", box.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
-                        .Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(box))));
-                    box.DialogResult = DialogResult.OK;
-                }
-            };
-            m_oBoxTimer.Start();
+            KeepBoxes(box => box.DialogResult = DialogResult.OK);
             Assert.Equal(enHSMessageType.Response, Login("100001", "123456").MsgType);
             m_lDid = GlobalInfo.g_oLoginInfo.m_oTraderInfo.m_lDid;
             // Contracts, their parameters and the signed banks, as MainForm loads them after login.
             Ask((int)MsgNo.MsgNo_MdQry_Contract, new Dictionary<string, object> { { MyKeys.Contract_id, new System.Collections.ArrayList() } });
             Ask((int)MsgNo.MsgNo_BfGetCommodityInfo, null);
             Ask((int)MsgNo.MsgNo_BankInfo_Req, new Dictionary<string, object> { { MyKeys.BankInfo_req_did, m_lDid } });
-        }
-
-        public void Dispose()
-        {
-            m_oBoxTimer.Dispose();
-            m_oClient.Dispose();
-        }
-
-        private HSMessageStruct Ask(int id, Dictionary<string, object> content)
-        {
-            int quantity = GlobalInfo.g_iMsgQuantity;
-            HSMessageStruct msg = new HSMessageStruct { Sender = m_oClient.Identity, Receiver = m_oFixture.Biz.ServiceIdentity, Content = content };
-            msg.Sign = string.Format(GlobalInfo.g_MsgFormat, id, (int)enHSMessageType.Request, quantity);
-            m_oClient.Notify(msg.Receiver, msg.oMessageDocument);
-            HSMessageStruct reply;
-            while (m_oReplies.TryTake(out reply, 20000))
-            {
-                if (reply.MsgId == id && reply.MsgQuantity == quantity)
-                    return reply;
-            }
-            throw new TimeoutException(id + " got no reply");
-        }
-
-        // As LoginForm sends it: MD5(account_password, 3 rounds).
-        private HSMessageStruct Login(string account, string password)
-        {
-            string hash = HSMD5.Instance().GetMD5(account + "_" + password, 3);
-            GlobalInfo.g_oLoginInfo = new LoginInfo();
-            GlobalInfo.g_oLoginInfo.m_oTraderInfo.m_szAccount = account;
-            GlobalInfo.g_oLoginInfo.m_oTraderInfo.m_szClientPassWord = hash;
-            return Ask((int)enumProtocol.enum_S2C_Service_CheckUser, new Dictionary<string, object> { { MyKeys.LoginInfo_req_account, account }, { MyKeys.LoginInfo_req_pwd, hash } });
         }
 
         private DataRow Order(int oc, int bs, decimal price, decimal qty, string hold)
@@ -99,22 +45,6 @@ namespace MemberClient.Tests
             });
             Assert.Equal(enHSMessageType.Response, reply.MsgType);
             return ((DataSet)reply.Content).Tables[MyKeys.DataPacket_body_limitorder].Rows[0];
-        }
-
-        private static bool Pump(Func<bool> done)
-        {
-            Stopwatch sw = Stopwatch.StartNew();
-            while (!done() && sw.ElapsedMilliseconds < 20000)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            return done();
-        }
-
-        private static T Field<T>(object form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
         }
 
         // Opens a history pane, picks the range and presses 查询; returns its grid once the reply is in.

@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using HolyskyComm.library;
 using Xunit;
+using static MemberClient.Tests.FormDriver;
 
 namespace MemberClient.Tests
 {
@@ -21,11 +22,6 @@ namespace MemberClient.Tests
         {
             m_oFixture = fixture;
             typeof(BizCommCenter).Assembly.GetType("MemberClient.Program").GetField("g_BizComm").SetValue(null, fixture.Biz);
-        }
-
-        private static T Field<T>(object form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
         }
 
         // A wrong password shows the server's refusal and the dialog stays; the right one returns OK

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
@@ -110,45 +109,10 @@ namespace MemberClient.Tests
     }
 
     [Collection(TradeServerFixture.Collection)]
-    public class TradeServerTests
+    public class TradeServerTests : FormDriver
     {
-        private readonly TradeServerFixture m_oFixture;
-        private readonly HSMessageClient m_oClient = new HSMessageClient();
-        private readonly BlockingCollection<HSMessageStruct> m_oReplies = new BlockingCollection<HSMessageStruct>();
-
-        public TradeServerTests(TradeServerFixture fixture)
+        public TradeServerTests(TradeServerFixture fixture) : base(fixture, "tradeserver")
         {
-            m_oFixture = fixture;
-            m_oClient.Identity = "tests.tradeserver." + Guid.NewGuid().ToString("N");
-            m_oClient.MessageReceived += (s, e) => m_oReplies.Add((HSMessageStruct)e.Message.Annex);
-            m_oClient.Connect(HSMessageServer.ServerSite);
-        }
-
-        // A request to BizCommCenter, as a screen sends it, and its reply.
-        private HSMessageStruct Ask(int id, Dictionary<string, object> content)
-        {
-            int quantity = GlobalInfo.g_iMsgQuantity;
-            HSMessageStruct msg = new HSMessageStruct { Sender = m_oClient.Identity, Receiver = m_oFixture.Biz.ServiceIdentity, Content = content };
-            msg.Sign = string.Format(GlobalInfo.g_MsgFormat, id, (int)enHSMessageType.Request, quantity);
-            m_oClient.Notify(msg.Receiver, msg.oMessageDocument);
-            HSMessageStruct reply;
-            while (m_oReplies.TryTake(out reply, 20000))
-            {
-                if (reply.MsgId == id && reply.MsgQuantity == quantity)
-                    return reply;
-            }
-            throw new TimeoutException(id + " got no reply");
-        }
-
-        // As LoginForm: the password goes as MD5(account_password, 3 rounds), which also keys the ticket.
-        private HSMessageStruct Login(string account, string password)
-        {
-            string hash = HSMD5.Instance().GetMD5(account + "_" + password, 3);
-            GlobalInfo.g_oLoginInfo = new LoginInfo();
-            GlobalInfo.g_oLoginInfo.m_oTraderInfo.m_szAccount = account;
-            GlobalInfo.g_oLoginInfo.m_oTraderInfo.m_szClientPassWord = hash;
-            return Ask((int)enumProtocol.enum_S2C_Service_CheckUser,
-                new Dictionary<string, object> { { MyKeys.LoginInfo_req_account, account }, { MyKeys.LoginInfo_req_pwd, hash } });
         }
 
         // A1 (login): a wrong password is refused with the server's text; the right one opens a

@@ -1,12 +1,10 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using System.Linq;
 using System.Net;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using HolyskyComm;
 using HolyskyComm.library;
@@ -21,62 +19,22 @@ namespace MemberClient.Tests
     /// bus between. The confirm boxes are switched off while they run.
     /// </summary>
     [Collection(TradeServerFixture.Collection)]
-    public class TradingTests : IDisposable
+    public class TradingTests : FormDriver
     {
-        private readonly TradeServerFixture m_oFixture;
-        private readonly HSMessageClient m_oClient = new HSMessageClient();
-        private readonly BlockingCollection<HSMessageStruct> m_oReplies = new BlockingCollection<HSMessageStruct>();
         private readonly long m_lDid;
-        // Message boxes are modal: each one the forms open is closed and its text kept.
-        private readonly System.Windows.Forms.Timer m_oBoxTimer = new System.Windows.Forms.Timer { Interval = 100 };
-        private readonly List<string> m_listBoxes = new List<string>();
         private readonly bool m_bPreConfirm = GlobalInfo.g_oAccountLocalSystemInfo.m_bIsOrderPreConfirm;
         private readonly bool m_bBackConfirm = GlobalInfo.g_oAccountLocalSystemInfo.m_bIsOrderBackConfirm;
 
-        public TradingTests(TradeServerFixture fixture)
+        public TradingTests(TradeServerFixture fixture) : base(fixture, "trading")
         {
-            m_oFixture = fixture;
-            // The forms send to Program.g_BizComm (Program is internal, as the first commit has it).
-            typeof(BizCommCenter).Assembly.GetType("MemberClient.Program").GetField("g_BizComm").SetValue(null, fixture.Biz);
             GlobalInfo.g_oAccountLocalSystemInfo.m_bIsOrderPreConfirm = false;
             GlobalInfo.g_oAccountLocalSystemInfo.m_bIsOrderBackConfirm = false;
-            m_oClient.Identity = "tests.trading." + Guid.NewGuid().ToString("N");
-            m_oClient.MessageReceived += (s, e) => m_oReplies.Add((HSMessageStruct)e.Message.Annex);
-            m_oClient.Connect(HSMessageServer.ServerSite);
-            m_oBoxTimer.Tick += (s, e) =>
-            {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().FullName.Contains("MessageBox")).ToList())
-                {
-                    m_listBoxes.Add(string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text)));
-                    box.Close();
-                }
-            };
-            m_oBoxTimer.Start();
-
-            string hash = HSMD5.Instance().GetMD5("100001_123456", 3);
-            GlobalInfo.g_oLoginInfo = new LoginInfo();
-            GlobalInfo.g_oLoginInfo.m_oTraderInfo.m_szAccount = "100001";
-            GlobalInfo.g_oLoginInfo.m_oTraderInfo.m_szClientPassWord = hash;
-            Ask((int)enumProtocol.enum_S2C_Service_CheckUser, new Dictionary<string, object> { { MyKeys.LoginInfo_req_account, "100001" }, { MyKeys.LoginInfo_req_pwd, hash } });
+            KeepBoxes(box => box.Close());
+            Login("100001", "123456");
             m_lDid = GlobalInfo.g_oLoginInfo.m_oTraderInfo.m_lDid;
             // Contracts and their trading parameters, as MainForm loads them after login.
             Ask((int)MsgNo.MsgNo_MdQry_Contract, new Dictionary<string, object> { { MyKeys.Contract_id, new System.Collections.ArrayList() } });
             Ask((int)MsgNo.MsgNo_BfGetCommodityInfo, null);
-        }
-
-        private HSMessageStruct Ask(int id, Dictionary<string, object> content)
-        {
-            int quantity = GlobalInfo.g_iMsgQuantity;
-            HSMessageStruct msg = new HSMessageStruct { Sender = m_oClient.Identity, Receiver = m_oFixture.Biz.ServiceIdentity, Content = content };
-            msg.Sign = string.Format(GlobalInfo.g_MsgFormat, id, (int)enHSMessageType.Request, quantity);
-            m_oClient.Notify(msg.Receiver, msg.oMessageDocument);
-            HSMessageStruct reply;
-            while (m_oReplies.TryTake(out reply, 20000))
-            {
-                if (reply.MsgId == id && reply.MsgQuantity == quantity)
-                    return reply;
-            }
-            throw new TimeoutException(id + " got no reply");
         }
 
         private void SetPrice(int ctid, string price)
@@ -100,29 +58,11 @@ namespace MemberClient.Tests
             return ((DataSet)reply.Content).Tables[MyKeys.DataPacket_body_limitorder].Rows[0];
         }
 
-        // Runs the form's message loop until the condition holds (replies reach forms by BeginInvoke).
-        private static bool Pump(Func<bool> done)
-        {
-            Stopwatch sw = Stopwatch.StartNew();
-            while (!done() && sw.ElapsedMilliseconds < 20000)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            return done();
-        }
-
-        private static T Field<T>(object form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-        }
-
-        public void Dispose()
+        public override void Dispose()
         {
             GlobalInfo.g_oAccountLocalSystemInfo.m_bIsOrderPreConfirm = m_bPreConfirm;
             GlobalInfo.g_oAccountLocalSystemInfo.m_bIsOrderBackConfirm = m_bBackConfirm;
-            m_oBoxTimer.Dispose();
-            m_oClient.Dispose();
+            base.Dispose();
         }
 
         // D1, D4: an order from the order dialog fills, and the hold-order pane shows the new hold.

@@ -1,11 +1,7 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data;
-using System.Diagnostics;
 using System.Linq;
-using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using HolyskyComm;
 using HolyskyComm.library;
@@ -19,73 +15,17 @@ namespace MemberClient.Tests
     /// 仓单管理 (issue 11) against the trading server stand-in, driven through the forms' own handlers.
     /// </summary>
     [Collection(TradeServerFixture.Collection)]
-    public class WarehouseTests : IDisposable
+    public class WarehouseTests : FormDriver
     {
-        private readonly TradeServerFixture m_oFixture;
-        private readonly HSMessageClient m_oClient = new HSMessageClient();
-        private readonly BlockingCollection<HSMessageStruct> m_oReplies = new BlockingCollection<HSMessageStruct>();
-        // Message boxes are modal: each one is answered 是 (where asked) and its text kept.
-        private readonly System.Windows.Forms.Timer m_oBoxTimer = new System.Windows.Forms.Timer { Interval = 100 };
-        private readonly List<string> m_listBoxes = new List<string>();
-
-        public WarehouseTests(TradeServerFixture fixture)
+        public WarehouseTests(TradeServerFixture fixture) : base(fixture, "warehouse")
         {
-            m_oFixture = fixture;
-            typeof(BizCommCenter).Assembly.GetType("MemberClient.Program").GetField("g_BizComm").SetValue(null, fixture.Biz);
-            m_oClient.Identity = "tests.warehouse." + Guid.NewGuid().ToString("N");
-            m_oClient.MessageReceived += (s, e) => m_oReplies.Add((HSMessageStruct)e.Message.Annex);
-            m_oClient.Connect(HSMessageServer.ServerSite);
-            m_oBoxTimer.Tick += (s, e) =>
-            {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().FullName.Contains("MessageBox")).ToList())
-                {
-                    m_listBoxes.Add(string.Join("|", box.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
-                        .Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(box))));
-                    box.DialogResult = DialogResult.Yes;
-                }
-            };
-            m_oBoxTimer.Start();
+            // Each message box is answered 是 (where asked).
+            KeepBoxes(box => box.DialogResult = DialogResult.Yes);
 
             // As LoginForm: log in, then the warehouse list; as MainForm: the contracts.
-            string hash = HSMD5.Instance().GetMD5("100001_123456", 3);
-            GlobalInfo.g_oLoginInfo = new LoginInfo();
-            GlobalInfo.g_oLoginInfo.m_oTraderInfo.m_szAccount = "100001";
-            GlobalInfo.g_oLoginInfo.m_oTraderInfo.m_szClientPassWord = hash;
-            Ask((int)enumProtocol.enum_S2C_Service_CheckUser, new Dictionary<string, object> { { MyKeys.LoginInfo_req_account, "100001" }, { MyKeys.LoginInfo_req_pwd, hash } });
+            Login("100001", "123456");
             Ask((int)enumProtocol.enum_S2C_WareHouse, new Dictionary<string, object> { { MyKeys.LoginInfo_did, GlobalInfo.g_oLoginInfo.m_oTraderInfo.m_lDid } });
             Ask((int)MsgNo.MsgNo_MdQry_Contract, new Dictionary<string, object> { { MyKeys.Contract_id, new System.Collections.ArrayList() } });
-        }
-
-        private HSMessageStruct Ask(int id, Dictionary<string, object> content)
-        {
-            int quantity = GlobalInfo.g_iMsgQuantity;
-            HSMessageStruct msg = new HSMessageStruct { Sender = m_oClient.Identity, Receiver = m_oFixture.Biz.ServiceIdentity, Content = content };
-            msg.Sign = string.Format(GlobalInfo.g_MsgFormat, id, (int)enHSMessageType.Request, quantity);
-            m_oClient.Notify(msg.Receiver, msg.oMessageDocument);
-            HSMessageStruct reply;
-            while (m_oReplies.TryTake(out reply, 20000))
-            {
-                if (reply.MsgId == id && reply.MsgQuantity == quantity)
-                    return reply;
-            }
-            throw new TimeoutException(id + " got no reply");
-        }
-
-        // Runs the message loop until the condition holds (replies reach forms by BeginInvoke).
-        private static bool Pump(Func<bool> done)
-        {
-            Stopwatch sw = Stopwatch.StartNew();
-            while (!done() && sw.ElapsedMilliseconds < 20000)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            return done();
-        }
-
-        private static T Field<T>(object form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
         }
 
         private static List<DataRow> Rows(DataGridView view)
@@ -109,12 +49,6 @@ namespace MemberClient.Tests
             Field<TextBox>(apply, "t_certcode").Text = "110101199001011234";
             Field<TextBox>(apply, "t_outstorage_pwd").Text = password;
             Field<Button>(apply, "b_submit").PerformClick();
-        }
-
-        public void Dispose()
-        {
-            m_oBoxTimer.Dispose();
-            m_oClient.Dispose();
         }
 
         // G1: the receipt query lists the trader's receipts; choosing a contract and 查询 lists that

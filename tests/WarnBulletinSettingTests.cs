@@ -1,13 +1,10 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using HolyskyComm;
 using HolyskyComm.library;
@@ -21,72 +18,28 @@ namespace MemberClient.Tests
     /// Warnings (H1, N10), bulletins (I1) and system settings (J1-J3) through their forms, against the stand-in.
     /// </summary>
     [Collection(TradeServerFixture.Collection)]
-    public class WarnBulletinSettingTests : IDisposable
+    public class WarnBulletinSettingTests : FormDriver
     {
-        private readonly TradeServerFixture m_oFixture;
-        private readonly HSMessageClient m_oClient = new HSMessageClient();
-        private readonly BlockingCollection<HSMessageStruct> m_oReplies = new BlockingCollection<HSMessageStruct>();
         private readonly string m_szOldDomain = GlobalInfo.g_szDomainPath, m_szOldWarnFile = GlobalInfo.g_WarnInfoDefaultFile;
         private readonly AccountLocalSystemInfo m_oOldAccount = GlobalInfo.g_oAccountLocalSystemInfo;
 
-        public WarnBulletinSettingTests(TradeServerFixture fixture)
+        public WarnBulletinSettingTests(TradeServerFixture fixture) : base(fixture, "warn")
         {
-            m_oFixture = fixture;
-            typeof(BizCommCenter).Assembly.GetType("MemberClient.Program").GetField("g_BizComm").SetValue(null, fixture.Biz);
             // A program folder of its own: user.xml, the rules file and the notice history go there.
             GlobalInfo.g_szDomainPath = Path.Combine(Path.GetTempPath(), "warntests_" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
             GlobalInfo.g_WarnInfoDefaultFile = GlobalInfo.g_szDomainPath + "userconfig\\warninfo.xml";
             GlobalInfo.g_oAccountLocalSystemInfo = new AccountLocalSystemInfo { m_szAccount = "100001" };
-            m_oClient.Identity = "tests.warn." + Guid.NewGuid().ToString("N");
-            m_oClient.MessageReceived += (s, e) => m_oReplies.Add((HSMessageStruct)e.Message.Annex);
-            m_oClient.Connect(HSMessageServer.ServerSite);
-            string hash = HSMD5.Instance().GetMD5("100001_123456", 3);
-            GlobalInfo.g_oLoginInfo = new LoginInfo();
-            GlobalInfo.g_oLoginInfo.m_oTraderInfo.m_szAccount = "100001";
-            GlobalInfo.g_oLoginInfo.m_oTraderInfo.m_szClientPassWord = hash;
-            Ask((int)enumProtocol.enum_S2C_Service_CheckUser, new Dictionary<string, object> { { MyKeys.LoginInfo_req_account, "100001" }, { MyKeys.LoginInfo_req_pwd, hash } });
+            Login("100001", "123456");
             Ask((int)MsgNo.MsgNo_MdQry_Contract, new Dictionary<string, object> { { MyKeys.Contract_id, new System.Collections.ArrayList() } });
             Ask((int)MsgNo.MsgNo_BfGetCommodityInfo, null);
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
-            m_oClient.Dispose();
+            base.Dispose();
             GlobalInfo.g_szDomainPath = m_szOldDomain;
             GlobalInfo.g_WarnInfoDefaultFile = m_szOldWarnFile;
             GlobalInfo.g_oAccountLocalSystemInfo = m_oOldAccount;
-        }
-
-        private HSMessageStruct Ask(int id, Dictionary<string, object> content)
-        {
-            int quantity = GlobalInfo.g_iMsgQuantity;
-            HSMessageStruct msg = new HSMessageStruct { Sender = m_oClient.Identity, Receiver = m_oFixture.Biz.ServiceIdentity, Content = content };
-            msg.Sign = string.Format(GlobalInfo.g_MsgFormat, id, (int)enHSMessageType.Request, quantity);
-            m_oClient.Notify(msg.Receiver, msg.oMessageDocument);
-            HSMessageStruct reply;
-            while (m_oReplies.TryTake(out reply, 20000))
-            {
-                if (reply.MsgId == id && reply.MsgQuantity == quantity)
-                    return reply;
-            }
-            throw new TimeoutException(id + " got no reply");
-        }
-
-        // Runs the forms' message loop until the condition holds (messages reach forms by BeginInvoke).
-        private static bool Pump(Func<bool> done, int ms = 20000)
-        {
-            Stopwatch sw = Stopwatch.StartNew();
-            while (!done() && sw.ElapsedMilliseconds < ms)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            return done();
-        }
-
-        private static T Field<T>(object form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
         }
 
         private static void Call(object target, string name, params object[] args)
