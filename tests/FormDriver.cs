@@ -78,6 +78,7 @@ namespace MemberClient.Tests
             GlobalInfo.g_oLoginInfo = new LoginInfo();
             GlobalInfo.g_oLoginInfo.m_oTraderInfo.m_szAccount = account;
             GlobalInfo.g_oLoginInfo.m_oTraderInfo.m_szClientPassWord = hash;
+            GlobalInfo.m_bIsSessionFailure = false;
             return Ask((int)enumProtocol.enum_S2C_Service_CheckUser,
                 new Dictionary<string, object> { { MyKeys.LoginInfo_req_account, account }, { MyKeys.LoginInfo_req_pwd, hash } });
         }

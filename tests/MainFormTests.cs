@@ -101,6 +101,9 @@ namespace MemberClient.Tests
                     answer.Start();
                     timer.Start();
                     main.ShowDialog();
+                    // What the closed window still had queued (a session-failure notice from a heartbeat that
+                    // went out after its logout) runs here, before the state is reset below, not in a later test.
+                    FormDriver.Pump(() => false, 500);
                 }
                 Assert.True(bDone, "the steps did not finish in time");
             }
