@@ -30,6 +30,11 @@ namespace HolyskyComm.tool
         private int m_iStay = 0;
 
         /// <summary>
+        /// 动画中的窗体上沿:窗口管理器会把窗体留在屏幕内,故不以Top判断是否已降下
+        /// </summary>
+        private int m_iTop = 0;
+
+        /// <summary>
         /// 标题区域
         /// </summary>
         private readonly Rectangle m_rcTitle = new Rectangle(10, 8, 190, 24);
@@ -101,7 +106,8 @@ namespace HolyskyComm.tool
             m_iStay = iTimeToStay;
 
             Rectangle rcWork = Screen.PrimaryScreen.WorkingArea;
-            Location = new Point(rcWork.Right - Width - 2, rcWork.Bottom);
+            m_iTop = rcWork.Bottom;
+            Location = new Point(rcWork.Right - Width - 2, m_iTop);
             m_eState = enState.Appearing;
             Show();
             m_oTimer.Interval = STEP_INTERVAL;
@@ -115,8 +121,9 @@ namespace HolyskyComm.tool
             switch (m_eState)
             {
                 case enState.Appearing:
-                    Top = Math.Max(rcWork.Bottom - Height, Top - m_iAppearStep);
-                    if (Top <= rcWork.Bottom - Height)
+                    m_iTop = Math.Max(rcWork.Bottom - Height, m_iTop - m_iAppearStep);
+                    Top = m_iTop;
+                    if (m_iTop <= rcWork.Bottom - Height)
                     {
                         m_eState = enState.Visible;
                         m_oTimer.Interval = Math.Max(1, m_iStay);
@@ -130,8 +137,9 @@ namespace HolyskyComm.tool
                     }
                     break;
                 case enState.Disappearing:
-                    Top += m_iDisappearStep;
-                    if (Top >= rcWork.Bottom)
+                    m_iTop += m_iDisappearStep;
+                    Top = m_iTop;
+                    if (m_iTop >= rcWork.Bottom)
                     {
                         m_oTimer.Stop();
                         m_eState = enState.Hidden;
