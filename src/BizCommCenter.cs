@@ -881,6 +881,14 @@ namespace MemberClient
                             }
                         }
                         break;
+                    case 11001://商品参数:行情列表与报价牌按新参数重建
+                        {
+                            HSMessageStruct msgBroad = new HSMessageStruct();
+                            msgBroad.Sign = string.Format(GlobalInfo.g_MsgFormat_Post, MyConst.MessageType_MarketInit, MyConst.MessageDirection_ResponseToMember);
+                            msgBroad.Sender = this.ServiceIdentity;
+                            this.m_oMessageClient.Broadcast(msgBroad.oMessageDocument);
+                        }
+                        break;
                     case 11006://获取代客账户列表
                         {
                             HSMessageStruct msgBroad = new HSMessageStruct();

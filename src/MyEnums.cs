@@ -5,7 +5,7 @@
 //   交易请求(经 HTTP 发往服务端,10001..19999):
 //     10001 登录          10002 退出          10003 HTTP 心跳
 //     10110 注册(重连后)  10112 K线          10113 逐笔历史    10114 报价深度    10115 主营商品  10120 分时
-//     11001 商品列表      11002 商品参数      11003 出入金(特殊队列)
+//     11001 商品参数      11002 商品列表      11003 出入金(特殊队列)
 //     11005 当日订立单    11006 持货单        11007 当日委托单  11008 当日调期单  11009 资金
 //     11010 当日资金流水  11011 签约银行      11012 开盘/昨收/昨结价  11013 市场状态  11014 最新公告号
 //     11015-11020 历史查询  11021 修改密码    11022 仓库列表    11024 汇总报表    11025/11026 公告
@@ -154,9 +154,9 @@ namespace MemberClient
         /// <summary>切换线路</summary>
         MsgNo_SubPostfix_RequestChangeLink = -10,
         /// <summary>商品列表</summary>
-        MsgNo_MdQry_Contract = 11001,
+        MsgNo_MdQry_Contract = 11002,
         /// <summary>商品参数</summary>
-        MsgNo_BfGetCommodityInfo = 11002,
+        MsgNo_BfGetCommodityInfo = 11001,
         /// <summary>开盘/昨收/昨结价</summary>
         MsgNo_MdQry_ContractLastPrice = 11012,
         /// <summary>市场状态</summary>
@@ -650,7 +650,7 @@ namespace MemberClient
         public const int MessageType_MarketInit = 26;
         /// <summary>调期成交</summary>
         public const int MessageType_SubmitOrder = 30;
-        /// <summary>刷新商品列表(请求)</summary>
+        /// <summary>刷新商品参数(请求)</summary>
         public const int MessageType_RefreshContract = 11001;
 
         /// <summary>请求</summary>

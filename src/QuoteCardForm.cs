@@ -100,8 +100,8 @@ namespace MemberClient
             try
             {
                 HSMessageStruct message = new HSMessageStruct();
-                // The 11001 request asks the business service for the contract list of this
-                // trader's did.
+                // The 11001 request asks the business service for this trader's contract
+                // parameters (did).
                 message.Sign = string.Format(GlobalInfo.g_MsgFormat, 11001, 1, GlobalInfo.g_iMsgQuantity);
                 message.Sender = m_szIdentity;
                 message.Receiver = Program.g_BizComm.ServiceIdentity;

@@ -60,6 +60,30 @@ namespace MemberClient.Tests
             }
         }
 
+        // C1: the quote list, open before the trading parameters arrive (as at login), lists the
+        // contracts when they come; 刷新 asks for them again and keeps every contract listed.
+        [Fact]
+        public void Quote_list_fills_when_the_parameters_arrive_and_keeps_them_on_refresh()
+        {
+            Login("100001", "123456");
+            Ask((int)MsgNo.MsgNo_MdQry_Contract, new Dictionary<string, object> { { MyKeys.Contract_id, new System.Collections.ArrayList() } });
+            using (QuoteListForm list = new QuoteListForm())
+            {
+                list.Show();
+                DataGridView view = Field<DataGridView>(list, "view_main");
+                Assert.Equal(0, view.Rows.Count);
+                Ask((int)MsgNo.MsgNo_BfGetCommodityInfo, null);
+                Assert.True(Pump(() => view.Rows.Count == 3), "rows " + view.Rows.Count);
+
+                ContextMenuStrip menu = Field<ContextMenuStrip>(list, "menu_view");
+                list.GetType().GetMethod("menu_view_ItemClicked", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(list, new object[] { menu, new ToolStripItemClickedEventArgs(menu.Items["menuitem_refresh"]) });
+                Assert.True(Pump(() => Field<bool>(list, "m_bIsAcceptQuote")));
+                Assert.Equal(3, view.Rows.Count);
+                list.Close();
+            }
+        }
+
         // C3: once the contract has a quote, the chart asks the stand-in for the K-line history of
         // every period (10112) and keeps it per period: the daily bars reach back to the data file's first day.
         [Fact]

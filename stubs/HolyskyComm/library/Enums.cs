@@ -185,9 +185,9 @@ namespace HolyskyComm
         /// <summary>报价深度</summary>
         enum_S2C_Notice_QuotePrice = 10114,
         /// <summary>商品列表</summary>
-        enum_S2C_Contract = 11001,
+        enum_S2C_Contract = 11002,
         /// <summary>商品交易参数</summary>
-        enum_S2C_Order_Account_Conf = 11002,
+        enum_S2C_Order_Account_Conf = 11001,
         /// <summary>持货单</summary>
         enum_S2C_HoldOrder = 11006,
         /// <summary>当日委托单</summary>
