@@ -47,6 +47,8 @@ namespace MemberClient
         public Order_EditForm()
         {
             InitializeComponent();
+            MonoNumericUpDown.KeepEdits(nud_qty);
+            MonoNumericUpDown.KeepEdits(nud_price);
         }
 
         /// <summary>

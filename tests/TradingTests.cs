@@ -88,6 +88,31 @@ namespace MemberClient.Tests
             pane.Close();
         }
 
+        // D1: what the user types in the quantity and price boxes is what the order sends, also when
+        // the focus goes from one box straight to the next and on to the submit button.
+        [Fact]
+        public void Order_dialog_sends_the_typed_quantity_and_price()
+        {
+            SetPrice(2, "7800");
+            Order_EditForm dialog = new Order_EditForm();
+            dialog.m_oOrderSubmitInfo = new OrderSubmitInfo { m_lContractId = 2, m_iBuyOrSellType = 1, m_dbSumitPrice = 7800m };
+            dialog.Show();
+            foreach (string[] typed in new[] { new[] { "nud_qty", "3" }, new[] { "nud_price", "7900" } })
+            {
+                NumericUpDown box = Field<NumericUpDown>(dialog, typed[0]);
+                box.Focus();
+                box.Controls.OfType<TextBox>().Single().Text = typed[1];
+            }
+            Field<Button>(dialog, "b_submit").Focus();
+            Field<Button>(dialog, "b_submit").PerformClick();
+            Assert.True(Pump(() => dialog.DialogResult == DialogResult.OK), Field<Label>(dialog, "l_errnotice").Text);
+            dialog.Dispose();
+            DataRow order = ((DataTable)Ask((int)enumProtocol.enum_S2C_LimitOrder, new Dictionary<string, object> { { MyKeys.LimitOrder_req_did, m_lDid } }).Content)
+                .Rows.Cast<DataRow>().OrderBy(r => r[MyKeys.LimitOrder_ordernumber].ToString()).Last();
+            Assert.Equal(3m, decimal.Parse(order[MyKeys.LimitOrder_orderqty].ToString()));
+            Assert.Equal(7900m, decimal.Parse(order[MyKeys.LimitOrder_orderprice].ToString()));
+        }
+
         // D2: closing a hold from the hold-order pane (its number, remaining qty, opposite side)
         // sends a close order for that hold; it fills into a close order with the hold's P/L.
         [Fact]
