@@ -804,6 +804,7 @@ namespace MemberClient
                             this.m_oMessageClient.Broadcast(msgBroad.oMessageDocument);
                         }
                         break;
+                    case 12204://撤单:同步资金和委托
                     case 12201://同步持仓和资金
                         {
                             DataSet oDataSource = msg.Content as DataSet;

@@ -106,6 +106,7 @@ namespace MemberClient
                         msg.Content = body == null ? new List<QuotePV>() : body.ToObject<List<QuotePV>>();
                         break;
                     case 12201://下单:资金与委托
+                    case 12204://撤单:资金与委托
                     case 11024://汇总报表
                         msg.Content = ToDataSet(body as JObject);
                         break;

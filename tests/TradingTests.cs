@@ -143,11 +143,18 @@ namespace MemberClient.Tests
             Assert.Equal((closeprice - holdprice) * 2 * 1000, decimal.Parse(close[MyKeys.CloseOrder_closepl].ToString()));
         }
 
-        // D3: a limit order that waits is listed in the pending pane; a double-click cancels it.
+        // D3, F1: a limit order that waits is listed in the pending pane and freezes margin and fee
+        // in the funds pane; a double-click cancels it and the funds pane frees them again.
         [Fact]
         public void Pending_pane_lists_a_waiting_order_and_cancels_it()
         {
             SetPrice(1, "560.00");
+            TraderFundForm funds = new TraderFundForm();
+            funds.Show();
+            DataGridView fundview = Field<DataGridView>(funds, "view_main");
+            Func<string> frozen = () => fundview.Rows[5].Cells[MyKeys.TraderFunds_view_value_1].Value + "|" + fundview.Rows[4].Cells[MyKeys.TraderFunds_view_value].Value;
+            Assert.True(Pump(() => fundview.Rows.Count > 5 && fundview.Rows[5].Cells[MyKeys.TraderFunds_view_value_1].Value != null));
+            string before = frozen();
             string number = Order(1, (int)enOpenOrClose.Open, (int)enBuyOrSellType.Buy, 500.00m, 1m)[MyKeys.LimitOrder_ordernumber].ToString();
 
             LimitOrderForm form = new LimitOrderForm();
@@ -155,11 +162,15 @@ namespace MemberClient.Tests
             DataGridView view = Field<DataGridView>(form, "view_main");
             Func<DataGridViewRow> row = () => view.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => r.Cells[MyKeys.LimitOrder_ordernumber].Value.ToString() == number);
             Assert.True(Pump(() => row() != null));
+            Assert.True(Pump(() => frozen() != before), "frozen " + frozen());
+            string pending = frozen();
 
             MethodInfo doubleClick = typeof(LimitOrderForm).GetMethod("view_main_CellMouseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic);
             doubleClick.Invoke(form, new object[] { view, new DataGridViewCellMouseEventArgs(1, row().Index, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)) });
             Assert.True(Pump(() => row() != null && row().Cells[MyKeys.LimitOrder_orderstatus].Value.ToString() == GlobalInfo.dir_LimitOrderStatus[3]));
+            Assert.True(Pump(() => frozen() == before), "frozen " + frozen() + " while pending " + pending + ", before " + before);
             form.Close();
+            funds.Close();
         }
 
         // D3, multi-select pane: the ticked waiting orders are cancelled together.
