@@ -1,11 +1,11 @@
-// Stand-in for the maker's HolyskyComm.tool.HSDataGridViewColumnSelector: column chooser opened from a grid's top-left header cell.
+// Stand-in for the maker's HolyskyComm.tool.HSDataGridViewColumnSelector: column chooser opened from a grid's top-left corner.
 using System.Drawing;
 using System.Windows.Forms;
 
 namespace HolyskyComm.tool
 {
     /// <summary>
-    /// 列选择器:点击表格左上角表头单元格弹出列清单,勾选即显示该列,取消即隐藏。
+    /// 列选择器:点击表格左上角(左上角表头单元格;无行头时为首列表头左端的图标处)弹出列清单,勾选即显示该列,取消即隐藏。
     /// 构造后挂在表格的事件上,无需保留引用
     /// </summary>
     public class HSDataGridViewColumnSelector
@@ -19,6 +19,11 @@ namespace HolyskyComm.tool
         /// 前若干列固定显示,不列入清单
         /// </summary>
         private readonly int m_iFixedColumnCount;
+
+        /// <summary>
+        /// 无行头的表格:首列表头左端这一宽度内(布局图标所在处)为左上角
+        /// </summary>
+        private const int CORNER_WIDTH = 30;
 
         /// <summary>
         /// 弹出的列清单
@@ -57,6 +62,7 @@ namespace HolyskyComm.tool
             host.Padding = Padding.Empty;
             host.Margin = Padding.Empty;
             host.AutoSize = false;
+            host.ControlAlign = ContentAlignment.TopLeft;
             m_oPopup.Padding = Padding.Empty;
             m_oPopup.Items.Add(host);
 
@@ -64,11 +70,13 @@ namespace HolyskyComm.tool
         }
 
         /// <summary>
-        /// 点击左上角表头单元格时弹出列清单
+        /// 点击左上角时弹出列清单
         /// </summary>
         private void View_MouseClick(object sender, MouseEventArgs e)
         {
-            if (e.Button != MouseButtons.Left || m_oView.HitTest(e.X, e.Y).Type != DataGridViewHitTestType.TopLeftHeader)
+            DataGridViewHitTestType eHit = m_oView.HitTest(e.X, e.Y).Type;
+            bool bCorner = eHit == DataGridViewHitTestType.TopLeftHeader || (!m_oView.RowHeadersVisible && eHit == DataGridViewHitTestType.ColumnHeader && e.X < CORNER_WIDTH);
+            if (e.Button != MouseButtons.Left || !bCorner)
             {
                 return;
             }
