@@ -10,3 +10,6 @@ server=$!
 trap 'kill $server' EXIT
 cd out/client
 MONO_IOMAP=all mono MemberClient.exe
+# A restart (market status change, forced logout) starts a new instance as this one ends:
+# the stand-in stays until the last instance has ended.
+while pgrep -f MemberClient.exe >/dev/null; do sleep 1; done

@@ -637,6 +637,7 @@ namespace MemberClient
                             quote.n = Convert.ToDouble(lQuote.n);
                             quote.h = Convert.ToDouble(lQuote.h);
                             quote.l = Convert.ToDouble(lQuote.l);
+                            quote.v = Convert.ToDouble(lQuote.v);
                             quote.qt = lQuote.qt;
                             lTQuoteList.Add(quote);
                             // Quotes are merged into the data managers on this worker thread,

@@ -134,6 +134,8 @@ namespace StockChart.Finance
         public double h { get; set; }
         /// <summary>当日最低价</summary>
         public double l { get; set; }
+        /// <summary>当日累计成交量</summary>
+        public double v { get; set; }
         /// <summary>行情时间 yyyy-MM-dd HH:mm:ss</summary>
         public string qt { get; set; }
     }

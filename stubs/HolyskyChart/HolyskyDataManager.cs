@@ -25,6 +25,8 @@ namespace StockChart.Data
         private bool m_bHisEnd = false;
         /// <summary>最后一根K线已被实时报价更新过</summary>
         private bool m_bLastByTick = false;
+        /// <summary>已收到的当日累计成交量(0:尚未收到)</summary>
+        private double m_dbLastVolume = 0;
 
         /// <summary>构造函数</summary>
         public HolyskyDataManager(string symbolId, DataCycle cycle, int maxLineCount)
@@ -125,7 +127,8 @@ namespace StockChart.Data
         }
 
         /// <summary>
-        /// 以一笔实时报价更新K线:落在最后一根K线内则更新收盘价及高低点,超出则新开一根
+        /// 以一笔实时报价更新K线:落在最后一根K线内则更新收盘价及高低点,超出则新开一根;
+        /// 当日累计成交量较上一笔的增长计入该K线的成交量
         /// </summary>
         /// <returns>K线有变化时为 true</returns>
         public bool UpdateTickQuote(TQuote quote)
@@ -138,6 +141,8 @@ namespace StockChart.Data
             time = m_oDataCycle.GetBarTime(time);
             lock (m_oLock)
             {
+                double growth = m_dbLastVolume > 0 && quote.v > m_dbLastVolume ? quote.v - m_dbLastVolume : 0;
+                m_dbLastVolume = Math.Max(m_dbLastVolume, quote.v);
                 int count = m_slKQuote.Count;
                 if (count > 0)
                 {
@@ -152,6 +157,7 @@ namespace StockChart.Data
                         bar.c = quote.n;
                         bar.h = Math.Max(bar.h, quote.n);
                         bar.l = Math.Min(bar.l, quote.n);
+                        bar.v += growth;
                         m_bLastByTick = true;
                         return true;
                     }
@@ -161,7 +167,7 @@ namespace StockChart.Data
                 item.kt = ((char)EnKQuoteDataType).ToString();
                 item.qt = time.ToString(DataCycle.TimeFormat);
                 item.o = item.h = item.l = item.c = quote.n;
-                item.v = 0;
+                item.v = growth;
                 m_slKQuote[time] = item;
                 m_bLastByTick = true;
                 return true;

@@ -1,7 +1,9 @@
 // Stand-in for the trading server (start before the client): the HTTP servlet, the WebSocket servlet,
-// the price timer, the update list and a loopback-only control call that sets a contract's price.
+// the price timer, the update list and loopback-only control calls that set a contract's price and the
+// market status (with the trade date, optional; the client learns it from its next heartbeat).
 //   dotnet TradeServer.dll --urls http://127.0.0.1:18080
 //   curl -d "ctid=1&price=560" http://127.0.0.1:18080/tradeweb/control/price
+//   curl -d "status=10&tradedate=2026-12-14" http://127.0.0.1:18080/tradeweb/control/status
 
 namespace TradeServer
 {
@@ -66,6 +68,7 @@ namespace TradeServer
             app.MapPost("/tradeweb/tradeHttpServlet", HttpServlet);
             app.Map("/tradeweb/tradeWebSocketServlet", SocketServlet);
             app.MapPost("/tradeweb/control/price", ControlPrice);
+            app.MapPost("/tradeweb/control/status", ControlStatus);
 
             Timer timer = new Timer(_ => Tick(), null, state.walkms, state.walkms);
             app.Run();
@@ -237,16 +240,26 @@ namespace TradeServer
             return pushes;
         }
 
-        /// <summary>控制调用(只接受本机):设定某商品的最新价,ctid 与 price 取自表单或查询串</summary>
-        private static async Task ControlPrice(HttpContext ctx)
+        /// <summary>控制调用的参数(取自表单或查询串);不是本机发来的调用答 403 并返回 null</summary>
+        private static async Task<Func<string, string>> ControlArgs(HttpContext ctx)
         {
             if (ctx.Connection.RemoteIpAddress == null || !IPAddress.IsLoopback(ctx.Connection.RemoteIpAddress))
             {
                 ctx.Response.StatusCode = 403;
-                return;
+                return null;
             }
             IFormCollection form = ctx.Request.HasFormContentType ? await ctx.Request.ReadFormAsync() : null;
-            Func<string, string> arg = k => form != null && form.ContainsKey(k) ? form[k].ToString() : ctx.Request.Query[k].ToString();
+            return k => form != null && form.ContainsKey(k) ? form[k].ToString() : ctx.Request.Query[k].ToString();
+        }
+
+        /// <summary>控制调用(只接受本机):设定某商品的最新价(ctid、price)</summary>
+        private static async Task ControlPrice(HttpContext ctx)
+        {
+            Func<string, string> arg = await ControlArgs(ctx);
+            if (arg == null)
+            {
+                return;
+            }
             long id;
             decimal price;
             List<Push> pushes;
@@ -264,6 +277,34 @@ namespace TradeServer
                 pushes = Quotes(new List<Contract> { c });
             }
             Send(pushes);
+            await ctx.Response.WriteAsync("ok");
+        }
+
+        /// <summary>控制调用(只接受本机):设定市场状态(status 1..10)及交易日(tradedate,可省);客户端从下一次心跳应答得知</summary>
+        private static async Task ControlStatus(HttpContext ctx)
+        {
+            Func<string, string> arg = await ControlArgs(ctx);
+            if (arg == null)
+            {
+                return;
+            }
+            int status;
+            DateTime date;
+            string tradedate = arg("tradedate");
+            if (!int.TryParse(arg("status"), out status) || status < 1 || status > 10
+                || (tradedate != "" && !DateTime.TryParseExact(tradedate, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out date)))
+            {
+                ctx.Response.StatusCode = 400;
+                return;
+            }
+            lock (m_oService.m_oState)
+            {
+                m_oService.m_oState.marketstatus = status;
+                if (tradedate != "")
+                {
+                    m_oService.m_oState.tradedate = tradedate;
+                }
+            }
             await ctx.Response.WriteAsync("ok");
         }
     }

@@ -754,8 +754,8 @@ namespace TradeServer
                 h.margin -= part;
                 acc.umg -= part;
                 acc.closepl += pl;
-                acc.charge += charge;
                 Funds(acc, 6, pl, o.ordernumber, "调期盈亏", false);
+                acc.charge += charge;
                 Funds(acc, 5, -charge, o.ordernumber, "调期手续费", false);
             }
             o.status = 2;
