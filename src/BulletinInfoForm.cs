@@ -441,9 +441,9 @@ namespace MemberClient
                 if (m_dirCondition != null)
                 {
                     HSMessageStruct msg = new HSMessageStruct();
-                    // The message id follows the radio button as it is now, not as it was when the
-                    // search was sent.
-                    if (rb_unfailure.Checked)
+                    // The message id follows the stored search condition (a begin date means an
+                    // expired query), not the radio button as it is now.
+                    if (!m_dirCondition.ContainsKey(MyKeys.Bulletin_req_begintime))
                     {
                         msg.Sign = string.Format(GlobalInfo.g_MsgFormat, 11025, 1, GlobalInfo.g_iMsgQuantity);
                     }

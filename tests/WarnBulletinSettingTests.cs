@@ -174,6 +174,11 @@ namespace MemberClient.Tests
                 Assert.True(Pump(answered));
                 Assert.Equal(new[] { "2" }, Column(view, MyKeys.Bulletin_Info_id));
                 Assert.Equal(2, pages.RecordTotalCount);
+                // Paging keeps to the search made, whichever button is ticked since.
+                Field<RadioButton>(form, "rb_unfailure").Checked = true;
+                Call(form, "ntViewTool_PageChangeEvent", 2);
+                Assert.True(Pump(() => answered() && pages.CurPage == 2));
+                Assert.Equal(new[] { "1" }, Column(view, MyKeys.Bulletin_Info_id));
 
                 string user = GlobalInfo.g_szDomainPath + "userconfig\\tests_1\\user.xml";
                 Assert.Equal(4, UserSystemInfoXml.Instance().LoadUserSystemInfo(user).Single().m_lLastBulletinId);
