@@ -205,6 +205,7 @@ namespace MemberClient
                     if (value.m_lId == id)
                     {
                         bOK = true;
+                        continue;
                     }
 
                     // 返回出去
