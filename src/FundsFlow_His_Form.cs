@@ -588,7 +588,17 @@ namespace MemberClient
             // posted back with BeginInvoke.
             del_ExportToExcle AsyncDel = (del_ExportToExcle)async.AsyncState;
             bool res = AsyncDel.EndInvoke(async);
-            this.BeginInvoke(new del_ExportToExcle_Complete(ExportToExcel_CSV_End), res);
+            try
+            {
+                if (this.IsHandleCreated)
+                {
+                    this.BeginInvoke(new del_ExportToExcle_Complete(ExportToExcel_CSV_End), res);
+                }
+            }
+            catch (Exception ex)
+            {
+                Program.g_HSLog.Write(ex);
+            }
         }
 
         /// <summary>
