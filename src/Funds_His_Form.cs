@@ -686,7 +686,17 @@ namespace MemberClient
             del_ExportToExcle asyncCaller = (del_ExportToExcle)async.AsyncState;
             bool ret = asyncCaller.EndInvoke(async);
 
-            this.BeginInvoke(new del_ExportToExcle_Complete(ExportToExcel_CSV_End), new object[] { ret });
+            try
+            {
+                if (this.IsHandleCreated)
+                {
+                    this.BeginInvoke(new del_ExportToExcle_Complete(ExportToExcel_CSV_End), new object[] { ret });
+                }
+            }
+            catch (Exception ex)
+            {
+                Program.g_HSLog.Write(ex);
+            }
         }
 
         /// <summary>
