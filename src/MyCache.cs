@@ -168,8 +168,8 @@ namespace MemberClient
                                         contract.m_dbTodayOpenPrice = temp.o;
                                         contract.m_dbYesClosePrice = temp.ycp;
                                         contract.m_dbYesReckonPrice = temp.yrp;
+                                        GlobalInfo.g_oContractList.AddLock(contract);
                                     }
-                                    GlobalInfo.g_oContractList.AddLock(contract);
                                 }
                             }
                         }
