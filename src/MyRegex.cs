@@ -16,7 +16,7 @@ namespace MemberClient
         /// <summary>
         /// 对象名称,非中文字母开头,数字下划线组成3-20位
         /// </summary>
-        public static string Regex_string_2 = @"^[a-zA-Z0-9_]\w{0,20}$";
+        public static string Regex_string_2 = @"^[a-zA-Z0-9_]\w{2,19}$";
         /// <summary>
         /// 密码,非中文字母开头,数字下划线组成6-20位
         /// </summary>
