@@ -607,7 +607,10 @@ namespace MemberClient
                 info.m_dbOrderPrice = decimal.Round(nud_price.Value, nud_price.DecimalPlaces, MidpointRounding.AwayFromZero);//委托价格
                 int limitTraderType = 0;
                 // If parsing fails, the trader type stays 0.
-                int.TryParse(cbb_traderType.SelectedValue.ToString(),out limitTraderType);
+                if (cbb_traderType.SelectedValue != null)
+                {
+                    int.TryParse(cbb_traderType.SelectedValue.ToString(), out limitTraderType);
+                }
                 info.m_LimiteTraderType = limitTraderType;
                 // When the flag has no display name, the description falls back to its number.
                 string szBSD = info.m_iBuySellFlag.ToString();
