@@ -93,6 +93,7 @@ namespace MemberClient
                     {
                         this.ntLoadingCircle_submit.Visible = true;
                         this.ntLoadingCircle_submit.Active = true;
+                        this.pb_status.Value = this.pb_status.Minimum;
                         this.timer.Start();
                     }
                 }
@@ -584,16 +585,16 @@ namespace MemberClient
         /// <summary>
         /// Rebuilds the tree with receipts as parents and their blocks as children. Only blocks
         /// whose status is 1 are listed. A receipt with no such block, or a table without the
-        /// rpcode column, adds no item. Items are cleared only when the main table has rows, so an
-        /// empty reply leaves the previous tree in place.
+        /// rpcode column, adds no item. Items are cleared on every call, so an empty reply leaves
+        /// the tree empty.
         /// </summary>
         private void InitTreeListViewData()
         {
             try
             {
+                this.tlv_warehousereceipt.Items.Clear();
                 if (((this.m_dtDataTable_Main != null) && (this.m_dtDataTable_Sub != null)) && (this.m_dtDataTable_Main.Rows.Count > 0))
                 {
-                    this.tlv_warehousereceipt.Items.Clear();
                     foreach (DataRow row in this.m_dtDataTable_Main.Rows)
                     {
                         // The filter quotes the receipt id as a string literal inside a
@@ -699,8 +700,11 @@ namespace MemberClient
                             {
                                 this.m_dtDataTable_Main = content;
                                 this.RefreshDetailData(true);
+                                break;
                             }
                         }
+                        this.ntLoadingCircle.Visible = false;
+                        this.ntLoadingCircle.Active = false;
                         break;
 
                     case 0x32ca:
@@ -861,8 +865,8 @@ namespace MemberClient
         /// <summary>
         /// Fires every 1000 ms while a submit is pending. With the ProgressBar default maximum of
         /// 100 and step 1, the timeout message appears after about 100 ticks if no 13004 reply
-        /// arrives. The bar's value is not reset here or on a reply, so a later submit continues
-        /// from where the previous one stopped.
+        /// arrives. The bar's value is reset when a submit starts, so each submit gets the full
+        /// wait.
         /// </summary>
         private void timer_Tick(object sender, EventArgs e)
         {

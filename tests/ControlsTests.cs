@@ -51,6 +51,11 @@ namespace MemberClient.Tests
 
                 Assert.Equal(3, tlv.CheckedItems.Length);      // the receipt and its two bars
                 Assert.Equal(new List<string> { "11", "12" }, (List<string>)Call(form, "Getbnids"));
+
+                // Another contract without receipts: the old ones can no longer be ticked and sent.
+                Set(form, "m_dtDataTable_Main", main.Clone());
+                Call(form, "InitTreeListViewData");
+                Assert.Empty(((ListView)tlv).Items);
             }
         }
 
