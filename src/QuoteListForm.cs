@@ -567,13 +567,15 @@ namespace MemberClient
 
                         Color oForeBackColor = Color.Gainsboro;
                         decimal data = new decimal(0);
-                        if (decimal.TryParse(view_main.Rows[e.RowIndex].Cells[MyKeys.Contract_quote_lastprice].Value.ToString(), out data))
+                        decimal yrdata = new decimal(0);
+                        if (decimal.TryParse(view_main.Rows[e.RowIndex].Cells[MyKeys.Contract_quote_lastprice].Value.ToString(), out data)
+                            && decimal.TryParse(view_main.Rows[e.RowIndex].Cells[MyKeys.Contract_quote_yesterdayreckon].Value.ToString(), out yrdata))
                         {
-                            if (data < new decimal(0))
+                            if (data < yrdata)
                             {
                                 oForeBackColor = Color.Lime;
                             }
-                            else if (data > new decimal(0))
+                            else if (data > yrdata)
                             {
                                 oForeBackColor = Color.FromArgb(255, 50, 50);
                             }

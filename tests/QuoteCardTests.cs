@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -67,6 +68,7 @@ namespace MemberClient.Tests
         {
             Login("100001", "123456");
             Ask((int)MsgNo.MsgNo_MdQry_Contract, new Dictionary<string, object> { { MyKeys.Contract_id, new System.Collections.ArrayList() } });
+            Ask((int)MsgNo.MsgNo_MdQry_ContractLastPrice, new Dictionary<string, object> { { MyKeys.Contract_id, new System.Collections.ArrayList() } });
             using (QuoteListForm list = new QuoteListForm())
             {
                 list.Show();
@@ -80,6 +82,11 @@ namespace MemberClient.Tests
                     .Invoke(list, new object[] { menu, new ToolStripItemClickedEventArgs(menu.Items["menuitem_refresh"]) });
                 Assert.True(Pump(() => Field<bool>(list, "m_bIsAcceptQuote")));
                 Assert.Equal(3, view.Rows.Count);
+
+                // A last price below yesterday's settlement shows green, as the other prices do.
+                list.MsgResponse(new HSMessageStruct { Sign = "1|7", Content = new Quote { id = 1, n = 500m, h = 570m, l = 500m, qt = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") } });
+                DataGridViewCell last = view.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[MyKeys.Contract_id].Value.ToString() == "1").Cells[MyKeys.Contract_quote_lastprice];
+                Assert.True(Pump(() => last.Style.ForeColor == Color.Lime, 5000), last.Style.ForeColor.ToString());
                 list.Close();
             }
         }
