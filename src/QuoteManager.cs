@@ -141,19 +141,21 @@ namespace MemberClient
         public void HandleQuote(Quote quote)
         {
             ContractThreadInfo info;
-            // The check and the Add are separate calls on the synchronized table, so two threads
-            // seeing a new id together can both reach Add, and the second throws
-            // ArgumentException.
-            if (!this.m_syncedTable.ContainsKey(quote.id))
+            // The check and the Add run together under the table's SyncRoot, so two threads
+            // seeing a new id together register only one buffer.
+            lock (this.m_syncedTable.SyncRoot)
             {
-                info = new ContractThreadInfo(this.Interval, quote.id);
-                this.m_syncedTable.Add(quote.id, info);
-                info.ReceivedQuoteEvent += new ReceivedQuoteHandler(this.ctinfo_ReceivedQuoteEvent);
-                info.Start();
-            }
-            else
-            {
-                info = (ContractThreadInfo) this.m_syncedTable[quote.id];
+                if (!this.m_syncedTable.ContainsKey(quote.id))
+                {
+                    info = new ContractThreadInfo(this.Interval, quote.id);
+                    this.m_syncedTable.Add(quote.id, info);
+                    info.ReceivedQuoteEvent += new ReceivedQuoteHandler(this.ctinfo_ReceivedQuoteEvent);
+                    info.Start();
+                }
+                else
+                {
+                    info = (ContractThreadInfo) this.m_syncedTable[quote.id];
+                }
             }
             if (info != null)
             {
