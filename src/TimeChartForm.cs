@@ -179,6 +179,8 @@ namespace MemberClient
             // Old points are cleared, so a re-initialisation caused by a session start or message
             // 10 redraws from fresh history.
             this.timeChart.DataSourceProvider.DataSouce.Clear();
+            m_LoadTimeInterval = false;
+            m_PreKQuote = null;
             // The reference price is the guide price for categories 2 and 3, and the previous
             // settlement price otherwise.
             this.timeChart.InitParam(tSymbolInfo, new Padding(55, 20, 55, 20),
@@ -551,9 +553,8 @@ namespace MemberClient
         {
             try
             {
-                // The flag is set before history is applied, so queued live quotes may be
-                // processed at the same time as the history.
-                m_LoadTimeInterval = true;
+                // The flag is set after history is applied, so queued live quotes are
+                // processed only once the history has been handled.
                 if (null != list && list.Count > 0)
                 {
                     UpdateQuote_UI(list);
@@ -568,6 +569,7 @@ namespace MemberClient
                         this.timeChart.Render(); 
                     }));                   
                 }
+                m_LoadTimeInterval = true;
             }
             catch (Exception ex)
             {
