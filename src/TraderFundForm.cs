@@ -697,6 +697,7 @@ namespace MemberClient
                         {
                             if (msg.MsgType == enHSMessageType.Broadcast)
                             {
+                                InitHoldOrder();
                                 RefreshFundData(false);
                             }
                         }
