@@ -217,6 +217,7 @@ namespace MemberClient
                         // A second data source with the same name is added here over the same
                         // table, after InitReportParam added one; each reply appends another.
                         rv_view.LocalReport.DataSources.Add(new ReportDataSource("WarehouseReceiptDataSet_dtWarehouseReceipt", WarehouseReceiptDetailTable));
+                        rv_view.RefreshReport();
                     }
                 }
             }
