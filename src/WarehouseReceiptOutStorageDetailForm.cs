@@ -279,6 +279,8 @@ namespace MemberClient
                                             dictHead[MyKeys.WarehouseReceiptDeliverDetail_res_san].ToString(),
                                             dictHead[MyKeys.WarehouseReceiptDeliverDetail_res_dan].ToString(),
                                             qty, wghtunit, wghtsd, wght, diff);
+
+                    rv_view.RefreshReport();
                 }
             }
             catch (Exception ex)
@@ -389,7 +391,7 @@ namespace MemberClient
                         BullionSumTable.Rows.Add(dr);
                     }
 
-                    rv_view.LocalReport.DataSources.Add(new ReportDataSource("OutStorageDetailDataSet_dtBullionSumTotal", BullionSumTable));
+                    rv_view.LocalReport.DataSources.Add(new ReportDataSource("OutStorageDetailDataSet_dtBullionSum", BullionSumTable));
                 }
             }
             catch (Exception ex)
