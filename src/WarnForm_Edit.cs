@@ -87,6 +87,14 @@ namespace MemberClient
         }
 
         /// <summary>
+        /// 窗口关闭
+        /// </summary>
+        private void WarnForm_Edit_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            m_oMessageClient.Dispose();
+        }
+
+        /// <summary>
         /// 设置窗口自定义风格
         /// </summary>
         public void SetFormStyle()
@@ -1113,6 +1121,7 @@ namespace MemberClient
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "预警设置";
             this.Load += new System.EventHandler(this.WarnForm_Edit_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.WarnForm_Edit_FormClosing);
             this.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.WarnForm_Edit_KeyPress);
             this.p_main.ResumeLayout(false);
             this.p_main.PerformLayout();
