@@ -11,6 +11,10 @@ namespace MemberClient
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                m_oMessageClient.Dispose();
+            }
             base.Dispose(disposing);
         }
 

@@ -234,6 +234,7 @@ namespace MemberClient
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "修改密码";
             this.Load += new System.EventHandler(this.ModifyPassWordForm_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ModifyPassWordForm_FormClosing);
             this.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.ModifyPassWordForm_KeyPress);
             this.p_main.ResumeLayout(false);
             this.p_main.PerformLayout();

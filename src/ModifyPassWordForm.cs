@@ -39,6 +39,11 @@ namespace MemberClient
             this.timer.Start();
         }
 
+        private void ModifyPassWordForm_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            m_oMessageClient.Dispose();
+        }
+
         void Message_MessageReceived(object sender, MessageEventArgs e)
         {
             try

@@ -18,6 +18,10 @@ namespace MemberClient
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                m_oMessageClient.Dispose();
+            }
             base.Dispose(disposing);
         }
 
