@@ -1132,6 +1132,7 @@ namespace MemberClient
                             // default Maximum of 100, ticks 1 to 100 raise Value from 0 to 100,
                             // and tick 101 reports the timeout. Starting from 0, that is about 101
                             // seconds after the request.
+                            this.pb_status.Value = this.pb_status.Minimum;
                             this.timer.Start();
                         }
                     }
