@@ -21,7 +21,7 @@ namespace MemberClient.Tests
             return new TQuote { id = "7", qt = qt, n = n, h = 999, l = 1 };
         }
 
-        // C3: history (10112 reply) and live ticks make the 30-minute bars; a tick past the last bar opens the next one.
+        // History (10112 reply) and live ticks make the 30-minute bars; a tick past the last bar opens the next one.
         [Fact]
         public void KLine_merges_history_and_ticks_across_a_cycle_boundary()
         {
@@ -44,7 +44,7 @@ namespace MemberClient.Tests
             Assert.Equal(102, managers[enKQuoteDataType.DAY].GetKQuotes()[0].c);
         }
 
-        // C3 paging: older bars are asked for from the oldest one until a reply brings nothing older.
+        // Paging: older bars are asked for from the oldest one until a reply brings nothing older.
         [Fact]
         public void IsNeedGetHisKQuote_asks_from_the_oldest_bar_until_history_ends()
         {
@@ -62,7 +62,7 @@ namespace MemberClient.Tests
             Assert.Equal(2, manager.Count);
         }
 
-        // C4: the time-share chart keeps one point per minute (last price, summed volume) inside the sessions.
+        // The time-share chart keeps one point per minute (last price, summed volume) inside the sessions.
         [Fact]
         public void TimeChart_buckets_points_per_minute_over_the_sessions()
         {

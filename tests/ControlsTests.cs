@@ -20,7 +20,7 @@ namespace MemberClient.Tests
             o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, value);
         }
 
-        // G4: the out-storage application lists receipts with their free bars; ticking a receipt
+        // The out-storage application lists receipts with their free bars; ticking a receipt
         // ticks its bars (Recursive), and the application submits the ticked bars' ids.
         [Fact]
         public void OutStorageApply_ticked_receipt_submits_its_bars()
@@ -59,7 +59,7 @@ namespace MemberClient.Tests
             }
         }
 
-        // C5: the selected-contract panel shows the contract it is switched to, with the program's
+        // The selected-contract panel shows the contract it is switched to, with the program's
         // latest quote, and then takes only that contract's quote pushes; embedded in a chart
         // (not docked), it ignores the quote list's contract clicks (post 21).
         [Fact]

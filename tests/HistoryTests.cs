@@ -15,7 +15,7 @@ using Xunit;
 namespace MemberClient.Tests
 {
     /// <summary>
-    /// History panes, summary report, CSV export, money in/out and password change (issue 10),
+    /// History panes, summary report, CSV export, money in/out and password change,
     /// driven through the forms against the trading server stand-in.
     /// </summary>
     [Collection(TradeServerFixture.Collection)]
@@ -63,7 +63,7 @@ namespace MemberClient.Tests
             return view.Rows.Cast<DataGridViewRow>().Any(r => r.Cells.Cast<DataGridViewCell>().Any(c => c.Value != null && c.Value.ToString() == value));
         }
 
-        // E1–E4, F2, F4: after a trade (open 2, close 1), each pane's query for today lists what it made, with the total line.
+        // After a trade (open 2, close 1), each pane's query for today lists what it made, with the total line.
         [Theory]
         [InlineData("LimitOrder_His_Form"), InlineData("OpenOrder_His_Form"), InlineData("HoldOrder_His_Form")]
         [InlineData("CloseOrder_His_Form"), InlineData("Funds_His_Form"), InlineData("FundsFlow_His_Form")]
@@ -94,7 +94,7 @@ namespace MemberClient.Tests
             }
         }
 
-        // E6: 导出 writes the shown rows to the chosen file, under the column captions.
+        // 导出 writes the shown rows to the chosen file, under the column captions.
         [Fact]
         public void Export_writes_the_grid_with_its_captions()
         {
@@ -132,7 +132,7 @@ namespace MemberClient.Tests
             }
         }
 
-        // E5: the summary report's sections (funds, orders, holds, open and close deals) come from the server's answer.
+        // The summary report's sections (funds, orders, holds, open and close deals) come from the server's answer.
         [Fact]
         public void Summary_report_fills_its_sections()
         {
@@ -166,7 +166,7 @@ namespace MemberClient.Tests
             return ((TraderFundInfo)funds.Content).m_dbMoneyInTotal;
         }
 
-        // F5: a deposit with the fund password moves the funds (amount shown in words); a wrong fund password is refused.
+        // A deposit with the fund password moves the funds (amount shown in words); a wrong fund password is refused.
         [Fact]
         public void Deposit_moves_funds_and_a_wrong_fund_password_is_refused()
         {
@@ -199,7 +199,7 @@ namespace MemberClient.Tests
             });
         }
 
-        // J4: the server checks the old password; after the change the next login takes the new one.
+        // The server checks the old password; after the change the next login takes the new one.
         [Fact]
         public void Password_change_checks_the_old_one_and_the_next_login_takes_the_new_one()
         {

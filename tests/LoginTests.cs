@@ -11,7 +11,7 @@ using static MemberClient.Tests.FormDriver;
 namespace MemberClient.Tests
 {
     /// <summary>
-    /// A1 (login) through LoginForm as the user drives it, against the trading server stand-in.
+    /// Login through LoginForm as the user drives it, against the trading server stand-in.
     /// </summary>
     [Collection(TradeServerFixture.Collection)]
     public class LoginTests

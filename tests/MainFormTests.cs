@@ -12,7 +12,7 @@ using Xunit;
 namespace MemberClient.Tests
 {
     /// <summary>
-    /// The main window from the program's start (login on the stand-in) to its exit: B1/B2 (layout) and N4 (reconnect).
+    /// The main window from the program's start (login on the stand-in) to its exit: the layout and the reconnect.
     /// </summary>
     [Collection(TradeServerFixture.Collection)]
     public class MainFormTests
@@ -127,7 +127,7 @@ namespace MemberClient.Tests
             return s_oSocketConnect.GetValue(null);
         }
 
-        // B1/B2: after login the coded layout is shown; a pane opened from the menu is saved with the
+        // After login the coded layout is shown; a pane opened from the menu is saved with the
         // layout (保存当前布局), comes back as a new pane when the start restores the layout, and
         // 恢复默认布局 drops it and the user's layout file.
         [Fact]
@@ -167,7 +167,7 @@ namespace MemberClient.Tests
             Assert.False(bFileAfterDefault);
         }
 
-        // N4: when the quote socket closes, its Closed state reaches MainForm, whose reconnect timer
+        // When the quote socket closes, its Closed state reaches MainForm, whose reconnect timer
         // asks SocketConnect for a new socket; the Open state stops the timer again.
         [Fact]
         public void A_closed_socket_is_reconnected_through_the_main_window()

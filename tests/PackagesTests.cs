@@ -21,7 +21,7 @@ namespace MemberClient.Tests
         public class ChartPane : DockContent { }
         public class WarnPane : DockContent { }
 
-        // B1-B3: panes shown in the four areas, reordered, saved, closed and loaded back as MainForm does.
+        // Panes shown in the four areas, reordered, saved, closed and loaded back as MainForm does.
         [Fact]
         public void Layout_round_trip_restores_panes_in_their_areas()
         {
@@ -73,7 +73,7 @@ namespace MemberClient.Tests
             File.Delete(file);
         }
 
-        // A3, N3-N4: the socket's state reaches SocketConnect as StateChange Open, then Closed when the server ends it.
+        // The socket's state reaches SocketConnect as StateChange Open, then Closed when the server ends it.
         [Fact]
         public void Socket_shim_raises_Open_and_Closed_against_loopback_server()
         {

@@ -5,7 +5,7 @@ namespace MemberClient.Tests
 {
     public class QuoteCacheTests
     {
-        // N5: the quote cache keeps one entry per contract; a newer push replaces the older one.
+        // The quote cache keeps one entry per contract; a newer push replaces the older one.
         [Fact]
         public void AddLock_keeps_one_quote_per_contract()
         {

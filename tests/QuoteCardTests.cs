@@ -13,7 +13,7 @@ using Xunit;
 namespace MemberClient.Tests
 {
     /// <summary>
-    /// C2 (quote card) and C3 (K-line chart) through the program's forms.
+    /// The quote card and the K-line chart through the program's forms.
     /// </summary>
     [Collection(TradeServerFixture.Collection)]
     public class QuoteCardTests : FormDriver
@@ -22,7 +22,7 @@ namespace MemberClient.Tests
         {
         }
 
-        // C2: a quote push shows the contract's depth (sell/buy) on its card; the card's 图表 item
+        // A quote push shows the contract's depth (sell/buy) on its card; the card's 图表 item
         // posts 21 with the card's contract, and the docked selected-contract panel switches to it.
         [Fact]
         public void Card_shows_its_prices_and_its_chart_item_switches_the_contract()
@@ -61,7 +61,7 @@ namespace MemberClient.Tests
             }
         }
 
-        // C1: the quote list, open before the trading parameters arrive (as at login), lists the
+        // The quote list, open before the trading parameters arrive (as at login), lists the
         // contracts when they come; 刷新 asks for them again and keeps every contract listed.
         [Fact]
         public void Quote_list_fills_when_the_parameters_arrive_and_keeps_them_on_refresh()
@@ -91,7 +91,7 @@ namespace MemberClient.Tests
             }
         }
 
-        // C3: once the contract has a quote, the chart asks the stand-in for the K-line history of
+        // Once the contract has a quote, the chart asks the stand-in for the K-line history of
         // every period (10112) and keeps it per period: the daily bars reach back to the data file's first day.
         [Fact]
         public void Chart_loads_the_history_of_every_period_from_the_server()

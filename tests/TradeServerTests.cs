@@ -115,7 +115,7 @@ namespace MemberClient.Tests
         {
         }
 
-        // A1 (login): a wrong password is refused with the server's text; the right one opens a
+        // Login: a wrong password is refused with the server's text; the right one opens a
         // session and its AES client ticket decrypts with the password hash.
         [Fact]
         public void Login_refuses_a_wrong_password_and_accepts_the_right_one()
@@ -132,7 +132,7 @@ namespace MemberClient.Tests
             Assert.Equal(trader.m_szServerTicket, trader.m_szClientTicket);
         }
 
-        // B1 (order): a buy at or above the current price fills, and the fill is in the hold-order query.
+        // Order: a buy at or above the current price fills, and the fill is in the hold-order query.
         [Fact]
         public void An_order_that_fills_shows_in_the_hold_order_query()
         {

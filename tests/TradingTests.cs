@@ -14,7 +14,7 @@ using Xunit;
 namespace MemberClient.Tests
 {
     /// <summary>
-    /// Trading screens (issue 8) against the trading server stand-in: the order and close dialogs,
+    /// Trading screens against the trading server stand-in: the order and close dialogs,
     /// the hold and pending-order panes, driven as the user drives them, with BizCommCenter and the
     /// bus between. The confirm boxes are switched off while they run.
     /// </summary>
@@ -65,7 +65,7 @@ namespace MemberClient.Tests
             base.Dispose();
         }
 
-        // D1, D4: an order from the order dialog fills, and the hold-order pane shows the new hold.
+        // An order from the order dialog fills, and the hold-order pane shows the new hold.
         [Fact]
         public void Order_dialog_open_fills_and_shows_in_the_hold_pane()
         {
@@ -88,7 +88,7 @@ namespace MemberClient.Tests
             pane.Close();
         }
 
-        // D1: what the user types in the quantity and price boxes is what the order sends, also when
+        // What the user types in the quantity and price boxes is what the order sends, also when
         // the focus goes from one box straight to the next and on to the submit button.
         [Fact]
         public void Order_dialog_sends_the_typed_quantity_and_price()
@@ -113,7 +113,7 @@ namespace MemberClient.Tests
             Assert.Equal(7900m, decimal.Parse(order[MyKeys.LimitOrder_orderprice].ToString()));
         }
 
-        // D2: closing a hold from the hold-order pane (its number, remaining qty, opposite side)
+        // Closing a hold from the hold-order pane (its number, remaining qty, opposite side)
         // sends a close order for that hold; it fills into a close order with the hold's P/L.
         [Fact]
         public void Close_dialog_closes_the_chosen_hold_with_its_PL()
@@ -143,7 +143,7 @@ namespace MemberClient.Tests
             Assert.Equal((closeprice - holdprice) * 2 * 1000, decimal.Parse(close[MyKeys.CloseOrder_closepl].ToString()));
         }
 
-        // D3, F1: a limit order that waits is listed in the pending pane and freezes margin and fee
+        // A limit order that waits is listed in the pending pane and freezes margin and fee
         // in the funds pane; a double-click cancels it and the funds pane frees them again.
         [Fact]
         public void Pending_pane_lists_a_waiting_order_and_cancels_it()
@@ -173,7 +173,7 @@ namespace MemberClient.Tests
             funds.Close();
         }
 
-        // D3, multi-select pane: the ticked waiting orders are cancelled together.
+        // In the multi-select pane, the ticked waiting orders are cancelled together.
         [Fact]
         public void Multi_select_pane_cancels_the_ticked_orders()
         {
@@ -195,7 +195,7 @@ namespace MemberClient.Tests
             form.Close();
         }
 
-        // F1, N9 (and D4's column): the open funds pane takes up a new hold when the hold query lands
+        // The open funds pane takes up a new hold when the hold query lands
         // (post 16), and a quote pushed on the bus as SocketConnect pushes it makes it recompute
         // 浮动盈亏 and broadcast the funds post; the hold pane's column follows the same quote.
         [Fact]
@@ -252,7 +252,7 @@ namespace MemberClient.Tests
             holds.Close();
         }
 
-        // D2, D4, D5: when the last hold is closed, the hold pane and the hold-total pane show none.
+        // When the last hold is closed, the hold pane and the hold-total pane show none.
         [Fact]
         public void Closing_the_last_hold_empties_the_hold_panes()
         {
@@ -272,7 +272,7 @@ namespace MemberClient.Tests
             total.Close();
         }
 
-        // D2, refused: a hold the server no longer has is refused; the dialog stays open and
+        // A hold the server no longer has is refused; the dialog stays open and
         // shows the server's reason.
         [Fact]
         public void Close_dialog_shows_the_reason_when_the_server_refuses()

@@ -12,7 +12,7 @@ using Xunit;
 namespace MemberClient.Tests
 {
     /// <summary>
-    /// 仓单管理 (issue 11) against the trading server stand-in, driven through the forms' own handlers.
+    /// 仓单管理 against the trading server stand-in, driven through the forms' own handlers.
     /// </summary>
     [Collection(TradeServerFixture.Collection)]
     public class WarehouseTests : FormDriver
@@ -51,7 +51,7 @@ namespace MemberClient.Tests
             Field<Button>(apply, "b_submit").PerformClick();
         }
 
-        // G1: the receipt query lists the trader's receipts; choosing a contract and 查询 lists that
+        // The receipt query lists the trader's receipts; choosing a contract and 查询 lists that
         // contract's receipts only.
         [Fact]
         public void Receipt_query_by_contract_lists_only_that_contracts_receipts()
@@ -71,7 +71,7 @@ namespace MemberClient.Tests
             form.Close();
         }
 
-        // G4, G3, G6, G7: 新增 applies for two ticked bars, which shows as a pending bill; 注销
+        // 新增 applies for two ticked bars, which shows as a pending bill; 注销
         // (answered 是) moves it from the bill list to the cancelled list.
         [Fact]
         public void Applied_bars_show_as_pending_bill_then_cancelled()
@@ -118,7 +118,7 @@ namespace MemberClient.Tests
             cancelled.Close();
         }
 
-        // G4, refused: a delivery password under 6 characters is refused by the form; nothing is sent.
+        // A delivery password under 6 characters is refused by the form; nothing is sent.
         [Fact]
         public void A_short_delivery_password_is_refused()
         {

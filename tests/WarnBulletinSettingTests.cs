@@ -15,7 +15,7 @@ using Xunit;
 namespace MemberClient.Tests
 {
     /// <summary>
-    /// Warnings (H1, N10), bulletins (I1) and system settings (J1-J3) through their forms, against the stand-in.
+    /// Warnings, bulletins and system settings through their forms, against the stand-in.
     /// </summary>
     [Collection(TradeServerFixture.Collection)]
     public class WarnBulletinSettingTests : FormDriver
@@ -78,7 +78,7 @@ namespace MemberClient.Tests
             }
         }
 
-        // H1, N10: two rules "黄金100克 最新价 > 650", one for the whole day and one for hours outside
+        // Two rules "黄金100克 最新价 > 650", one for the whole day and one for hours outside
         // now; the price set past 650 reaches WarnForm as a quote push and fires the first rule once
         // (repeat limit 1 in 60 s): a popup post, a notice-history entry, count and time in the rules file.
         [Fact]
@@ -141,7 +141,7 @@ namespace MemberClient.Tests
             }
         }
 
-        // I1: current bulletins (11025) page by page, a row's text, then the expired ones (11026)
+        // Current bulletins (11025) page by page, a row's text, then the expired ones (11026)
         // published from a date; the highest id seen is kept in user.xml.
         [Fact]
         public void Bulletins_come_in_pages_current_and_expired()
@@ -189,7 +189,7 @@ namespace MemberClient.Tests
             }
         }
 
-        // J1-J3: settings, the grid font and a hidden contract are saved to user.xml on 确认; read back
+        // Settings, the grid font and a hidden contract are saved to user.xml on 确认; read back
         // at the next start (as LoginForm loads the account), the dialog shows them again.
         [Fact]
         public void Settings_are_saved_to_user_xml_and_read_back()
