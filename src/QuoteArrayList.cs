@@ -504,35 +504,33 @@ namespace MemberClient
             {
                 if (!string.IsNullOrEmpty(this.m_szContent))
                 {
-                    string[] array = this.m_szContent.Split(new char[]
+                    string[] records = this.m_szContent.Split(new char[]
 					{
 						';'
 					});
-                    string[] array2 = array;
-                    for (int i = 0; i < array2.Length; i++)
+                    for (int i = 0; i < records.Length; i++)
                     {
-                        string text = array2[i];
-                        string[] array3 = text.Split(new char[]
+                        string[] fields = records[i].Split(new char[]
 						{
 							'|'
 						});
-                        if (array3.Length >= 5)
+                        if (fields.Length >= 5)
                         {
                             Quote quote = new Quote();
-                            quote.id = Convert.ToInt64(array3[0]);
-                            quote.h = Convert.ToDecimal(array3[1]);
-                            quote.l = Convert.ToDecimal(array3[2]);
-                            quote.n = Convert.ToDecimal(array3[3]);
+                            quote.id = Convert.ToInt64(fields[0]);
+                            quote.h = Convert.ToDecimal(fields[1]);
+                            quote.l = Convert.ToDecimal(fields[2]);
+                            quote.n = Convert.ToDecimal(fields[3]);
                             // Reformatted so that HisQuoteCompare's string ordering matches time
                             // order. A malformed time throws, which lands in the catch.
-                            quote.qt = DateTime.ParseExact(array3[4], "yyyyMMddHHmmss", null).ToString("yyyy-MM-dd HH:mm:ss");
+                            quote.qt = DateTime.ParseExact(fields[4], "yyyyMMddHHmmss", null).ToString("yyyy-MM-dd HH:mm:ss");
                             // These fields are parsed through double before the cast to decimal,
                             // so they carry double precision rather than the exact decimal text.
-                            quote.cv = (decimal)Convert.ToDouble(array3[5]);
-                            quote.tr = (decimal)Convert.ToDouble(array3[6]);
-                            quote.hv = (decimal)Convert.ToDouble(array3[7]);
-                            quote.v = (decimal)Convert.ToDouble(array3[8]);
-                            quote.type = Convert.ToInt32(array3[9]);
+                            quote.cv = (decimal)Convert.ToDouble(fields[5]);
+                            quote.tr = (decimal)Convert.ToDouble(fields[6]);
+                            quote.hv = (decimal)Convert.ToDouble(fields[7]);
+                            quote.v = (decimal)Convert.ToDouble(fields[8]);
+                            quote.type = Convert.ToInt32(fields[9]);
                             quoteList.Add(quote);
                         }
                     }
