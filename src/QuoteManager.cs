@@ -125,10 +125,10 @@ namespace MemberClient
                 {
                     if (!this.m_syncedTable.ContainsKey(info.m_lId))
                     {
-                        ContractThreadInfo info2 = new ContractThreadInfo(this.Interval, info.m_lId);
-                        this.m_syncedTable.Add(info.m_lId, info2);
-                        info2.ReceivedQuoteEvent += new ReceivedQuoteHandler(this.ctinfo_ReceivedQuoteEvent);
-                        info2.Start();
+                        ContractThreadInfo threadInfo = new ContractThreadInfo(this.Interval, info.m_lId);
+                        this.m_syncedTable.Add(info.m_lId, threadInfo);
+                        threadInfo.ReceivedQuoteEvent += new ReceivedQuoteHandler(this.ctinfo_ReceivedQuoteEvent);
+                        threadInfo.Start();
                     }
                 }
             }
@@ -176,9 +176,9 @@ namespace MemberClient
                 {
                     // Keys are copied first so the table is not enumerated while it is read.
                     System.Collections.ArrayList list = new ArrayList(this.m_syncedTable.Keys);
-                    foreach (object obj2 in list)
+                    foreach (object key in list)
                     {
-                        ContractThreadInfo info = (ContractThreadInfo) this.m_syncedTable[obj2];
+                        ContractThreadInfo info = (ContractThreadInfo) this.m_syncedTable[key];
                         info.Stop();
                     }
                     // After this, Init and HandleQuote throw NullReferenceException on the null
