@@ -502,10 +502,9 @@ namespace MemberClient
             if (this.IsHandleCreated)
             {
                 Del_UpdateHisData_Begin begin = (Del_UpdateHisData_Begin)async.AsyncState;
-                object obj = new object();
                 // EndInvoke must be called to collect the result and release the async call. It
                 // runs on the pool thread, before marshalling to the UI.
-                obj = begin.EndInvoke(async);
+                object obj = begin.EndInvoke(async);
                 this.BeginInvoke(new Del_UpdateHisData_End(this.UpdateHisData_End), new object[] { obj });
             }
         }
