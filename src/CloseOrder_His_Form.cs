@@ -305,86 +305,84 @@ namespace MemberClient
         {
             try
             {
-                DataRow[] array = DataTable_Source.Select("1=1");
-                if (array != null)
+                DataRow[] rows = DataTable_Source.Select("1=1");
+                if (rows != null)
                 {
                     // Copy keeps the view schema. Clearing the rows gives a fresh table for each
                     // fill, while m_dtViewTable itself stays an empty placeholder for
                     // b_search_Click.
                     DataTable dataTable = m_dtViewTable.Copy();
                     dataTable.Rows.Clear();
-                    decimal num = default(decimal);
-                    decimal num2 = default(decimal);
-                    decimal num3 = default(decimal);
-                    decimal num4 = default(decimal);
-                    DataRow[] array2 = array;
-                    foreach (DataRow dataRow in array2)
+                    decimal qtyTotal = default(decimal);
+                    decimal closePlTotal = default(decimal);
+                    decimal chargeTotal = default(decimal);
+                    decimal deferredTotal = default(decimal);
+                    foreach (DataRow dataRow in rows)
                     {
-                        DataRow dataRow2 = dataTable.NewRow();
-                        dataRow2[MyKeys.CloseOrder_tradedate] = dataRow[MyKeys.CloseOrder_tradedate];
-                        dataRow2[MyKeys.CloseOrder_contractid] = dataRow[MyKeys.CloseOrder_contractid];
-                        dataRow2[MyKeys.CloseOrder_closeordernumber] = dataRow[MyKeys.CloseOrder_closeordernumber];
-                        dataRow2[MyKeys.CloseOrder_limitordernumber] = dataRow[MyKeys.CloseOrder_limitordernumber];
-                        dataRow2[MyKeys.CloseOrder_holdordernumber] = dataRow[MyKeys.CloseOrder_holdordernumber];
-                        dataRow2[MyKeys.CloseOrder_othername] = dataRow[MyKeys.CloseOrder_othername];
-                        dataRow2[MyKeys.CloseOrder_closepl] = Convert.ToDecimal(dataRow[MyKeys.CloseOrder_closepl]).ToString("n2");
-                        dataRow2[MyKeys.CloseOrder_charge] = Convert.ToDecimal(dataRow[MyKeys.CloseOrder_charge]).ToString("n2");
-                        dataRow2[MyKeys.CloseOrder_deferred] = Convert.ToDecimal(dataRow[MyKeys.CloseOrder_deferred]).ToString("n2");
-                        dataRow2[MyKeys.CloseOrder_opentime] = dataRow[MyKeys.CloseOrder_opentime];
-                        dataRow2[MyKeys.CloseOrder_closetime] = dataRow[MyKeys.CloseOrder_closetime];
-                        dataRow2[MyKeys.CloseOrder_orderoperator] = dataRow[MyKeys.CloseOrder_orderoperator];
-                        int result = 1;
-                        // If the text does not parse, TryParse sets result to 0, replacing the 1.
+                        DataRow viewRow = dataTable.NewRow();
+                        viewRow[MyKeys.CloseOrder_tradedate] = dataRow[MyKeys.CloseOrder_tradedate];
+                        viewRow[MyKeys.CloseOrder_contractid] = dataRow[MyKeys.CloseOrder_contractid];
+                        viewRow[MyKeys.CloseOrder_closeordernumber] = dataRow[MyKeys.CloseOrder_closeordernumber];
+                        viewRow[MyKeys.CloseOrder_limitordernumber] = dataRow[MyKeys.CloseOrder_limitordernumber];
+                        viewRow[MyKeys.CloseOrder_holdordernumber] = dataRow[MyKeys.CloseOrder_holdordernumber];
+                        viewRow[MyKeys.CloseOrder_othername] = dataRow[MyKeys.CloseOrder_othername];
+                        viewRow[MyKeys.CloseOrder_closepl] = Convert.ToDecimal(dataRow[MyKeys.CloseOrder_closepl]).ToString("n2");
+                        viewRow[MyKeys.CloseOrder_charge] = Convert.ToDecimal(dataRow[MyKeys.CloseOrder_charge]).ToString("n2");
+                        viewRow[MyKeys.CloseOrder_deferred] = Convert.ToDecimal(dataRow[MyKeys.CloseOrder_deferred]).ToString("n2");
+                        viewRow[MyKeys.CloseOrder_opentime] = dataRow[MyKeys.CloseOrder_opentime];
+                        viewRow[MyKeys.CloseOrder_closetime] = dataRow[MyKeys.CloseOrder_closetime];
+                        viewRow[MyKeys.CloseOrder_orderoperator] = dataRow[MyKeys.CloseOrder_orderoperator];
+                        int operateType = 1;
+                        // If the text does not parse, TryParse sets operateType to 0, replacing the 1.
                         // That 0 then goes through the lookup or is shown as is.
-                        int.TryParse(dataRow[MyKeys.CloseOrder_operatetype].ToString(), out result);
-                        if (GlobalInfo.dir_OrderOperateType.ContainsKey(result))
+                        int.TryParse(dataRow[MyKeys.CloseOrder_operatetype].ToString(), out operateType);
+                        if (GlobalInfo.dir_OrderOperateType.ContainsKey(operateType))
                         {
-                            dataRow2[MyKeys.CloseOrder_operatetype] = GlobalInfo.dir_OrderOperateType[result];
+                            viewRow[MyKeys.CloseOrder_operatetype] = GlobalInfo.dir_OrderOperateType[operateType];
                             // For operate type 6 the operator cell shows the display text of type
                             // 5 instead of the row's operator. dir_OrderOperateType must then also
                             // hold key 5, or the throw ends the whole fill.
-                            if (result == 6)
+                            if (operateType == 6)
                             {
-                                dataRow2[MyKeys.CloseOrder_orderoperator] = GlobalInfo.dir_OrderOperateType[5];
+                                viewRow[MyKeys.CloseOrder_orderoperator] = GlobalInfo.dir_OrderOperateType[5];
                             }
                         }
                         else
                         {
-                            dataRow2[MyKeys.CloseOrder_operatetype] = result;
+                            viewRow[MyKeys.CloseOrder_operatetype] = operateType;
                         }
-                        int result2 = 1;
-                        int.TryParse(dataRow[MyKeys.CloseOrder_bsflag].ToString(), out result2);
-                        if (GlobalInfo.dir_BSType.ContainsKey(result2))
+                        int bsFlag = 1;
+                        int.TryParse(dataRow[MyKeys.CloseOrder_bsflag].ToString(), out bsFlag);
+                        if (GlobalInfo.dir_BSType.ContainsKey(bsFlag))
                         {
-                            dataRow2[MyKeys.CloseOrder_bsflag] = GlobalInfo.dir_BSType[result2];
+                            viewRow[MyKeys.CloseOrder_bsflag] = GlobalInfo.dir_BSType[bsFlag];
                         }
                         else
                         {
-                            dataRow2[MyKeys.CloseOrder_bsflag] = result2;
+                            viewRow[MyKeys.CloseOrder_bsflag] = bsFlag;
                         }
-                        dataRow2[MyKeys.CloseOrder_contractname] = dataRow[MyKeys.CloseOrder_contractname];
-                        dataRow2[MyKeys.CloseOrder_openprice] = dataRow[MyKeys.CloseOrder_openprice];
-                        dataRow2[MyKeys.CloseOrder_holdprice] = dataRow[MyKeys.CloseOrder_holdprice];
-                        dataRow2[MyKeys.CloseOrder_closeprice] = dataRow[MyKeys.CloseOrder_closeprice];
+                        viewRow[MyKeys.CloseOrder_contractname] = dataRow[MyKeys.CloseOrder_contractname];
+                        viewRow[MyKeys.CloseOrder_openprice] = dataRow[MyKeys.CloseOrder_openprice];
+                        viewRow[MyKeys.CloseOrder_holdprice] = dataRow[MyKeys.CloseOrder_holdprice];
+                        viewRow[MyKeys.CloseOrder_closeprice] = dataRow[MyKeys.CloseOrder_closeprice];
                         // The displayed quantity passes through FormatQtyByBuyOrSell with the
                         // numeric buy/sell code. The total on the next line adds the raw source
                         // value instead.
-                        dataRow2[MyKeys.CloseOrder_qty] = GlobalInfo.FormatQtyByBuyOrSell(result2, dataRow[MyKeys.CloseOrder_qty].ToString());
+                        viewRow[MyKeys.CloseOrder_qty] = GlobalInfo.FormatQtyByBuyOrSell(bsFlag, dataRow[MyKeys.CloseOrder_qty].ToString());
                         // Convert.ToDecimal throws on a non-numeric value. The catch then logs it
                         // and leaves the grid and the total label as they were before this call.
-                        num += Convert.ToDecimal(dataRow[MyKeys.CloseOrder_qty].ToString());
-                        num2 += Convert.ToDecimal(dataRow[MyKeys.CloseOrder_closepl].ToString());
-                        num3 += Convert.ToDecimal(dataRow[MyKeys.CloseOrder_charge].ToString());
-                        num4 += Convert.ToDecimal(dataRow[MyKeys.CloseOrder_deferred].ToString());
-                        dataTable.Rows.Add(dataRow2);
+                        qtyTotal += Convert.ToDecimal(dataRow[MyKeys.CloseOrder_qty].ToString());
+                        closePlTotal += Convert.ToDecimal(dataRow[MyKeys.CloseOrder_closepl].ToString());
+                        chargeTotal += Convert.ToDecimal(dataRow[MyKeys.CloseOrder_charge].ToString());
+                        deferredTotal += Convert.ToDecimal(dataRow[MyKeys.CloseOrder_deferred].ToString());
+                        dataTable.Rows.Add(viewRow);
                     }
                     // The new table is bound only after every row is built, so a failure part-way
                     // never shows a half-filled grid.
                     view_main.DataSource = dataTable;
                     // With two rows of qty 2 and 3, P/L 10 and -4, the label reads the sums 5 and
                     // 6 with the fee sums after them. These totals are not n2-formatted.
-                    string text = string.Format("汇总:  调期数量:{0},  调期盈亏:{1}   手续费:{2}   调期费:{3}", num, num2, num3, num4);
-                    l_total_desc.Text = text;
+                    l_total_desc.Text = string.Format("汇总:  调期数量:{0},  调期盈亏:{1}   手续费:{2}   调期费:{3}", qtyTotal, closePlTotal, chargeTotal, deferredTotal);
                 }
             }
             catch (Exception ex)
@@ -421,11 +419,9 @@ namespace MemberClient
             {
                 using (SolidBrush brush = new SolidBrush(view_main.RowHeadersDefaultCellStyle.ForeColor))
                 {
-                    int num = default(int);
                     // Row numbers are 1-based and drawn in the row header with the column header
                     // font.
-                    num = e.RowIndex + 1;
-                    string s = num.ToString();
+                    string s = (e.RowIndex + 1).ToString();
                     e.Graphics.DrawString(s, view_main.ColumnHeadersDefaultCellStyle.Font, brush, (float)(e.RowBounds.Location.X + 10), (float)(e.RowBounds.Location.Y + 5));
                 }
             }
@@ -533,19 +529,19 @@ namespace MemberClient
         {
             if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && view_main.Columns[e.ColumnIndex].Name.Equals(MyKeys.CloseOrder_closepl))
             {
-                decimal num = default(decimal);
+                decimal closePl = default(decimal);
                 // Cells hold "n2" strings such as "-1,234.50". decimal.TryParse's default style
                 // accepts the group separator, so the sign test still works on them.
-                if (decimal.TryParse(view_main.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString(), out num))
+                if (decimal.TryParse(view_main.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString(), out closePl))
                 {
                     // Losses are shown green, gains red and zero black. The selection colour is
                     // set the same, so the colour stays on a selected row.
-                    if (num < 0)
+                    if (closePl < 0)
                     {
                         e.CellStyle.ForeColor = Color.Green;
                         e.CellStyle.SelectionForeColor = Color.Green;
                     }
-                    else if (num > 0)
+                    else if (closePl > 0)
                     {
                         e.CellStyle.ForeColor = Color.Red;
                         e.CellStyle.SelectionForeColor = Color.Red;
