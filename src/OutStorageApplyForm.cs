@@ -599,55 +599,55 @@ namespace MemberClient
                     {
                         // The filter quotes the receipt id as a string literal inside a
                         // DataTable.Select expression.
-                        DataRow[] rowArray = this.m_dtDataTable_Sub.Select(string.Concat(new object[] {MyKeys.WarehouseReceiptDetail_res_rpid, "='", row[MyKeys.WarehouseReceipt_res_rpid], "' and ", MyKeys.WarehouseReceiptDetail_res_status, "=1" }));
-                        if (((rowArray != null) && (rowArray.Length > 0)) && row.Table.Columns.Contains(MyKeys.WarehouseReceipt_req_rpcode))
+                        DataRow[] blockRows = this.m_dtDataTable_Sub.Select(string.Concat(new object[] {MyKeys.WarehouseReceiptDetail_res_rpid, "='", row[MyKeys.WarehouseReceipt_res_rpid], "' and ", MyKeys.WarehouseReceiptDetail_res_status, "=1" }));
+                        if (((blockRows != null) && (blockRows.Length > 0)) && row.Table.Columns.Contains(MyKeys.WarehouseReceipt_req_rpcode))
                         {
-                            string szText = row[MyKeys.WarehouseReceipt_req_rpcode].ToString();
-                            string str2 = row[MyKeys.WarehouseReceipt_res_ctname].ToString();
-                            MemberClient.Controls.TreeListViewItem itm = new MemberClient.Controls.TreeListViewItem(szText, 1);
-                            itm.Tag = row;
-                            string str3 = string.Empty;
+                            string rpcode = row[MyKeys.WarehouseReceipt_req_rpcode].ToString();
+                            string ctname = row[MyKeys.WarehouseReceipt_res_ctname].ToString();
+                            MemberClient.Controls.TreeListViewItem receiptItem = new MemberClient.Controls.TreeListViewItem(rpcode, 1);
+                            receiptItem.Tag = row;
+                            string whname = string.Empty;
                             if (row.Table.Columns.Contains(MyKeys.WarehouseReceipt_res_whname))
                             {
-                                str3 = row[MyKeys.WarehouseReceipt_res_whname].ToString();
+                                whname = row[MyKeys.WarehouseReceipt_res_whname].ToString();
                             }
                             // The parent row fills only the name and warehouse columns. The five
                             // empty strings keep the subitem count equal to the eight column
                             // headers.
-                            itm.SubItems.AddRange(new string[] { str2, str3, "", "", "", "", "" });
-                            this.tlv_warehousereceipt.Items.Add(itm);
-                            foreach (DataRow row2 in rowArray)
+                            receiptItem.SubItems.AddRange(new string[] { ctname, whname, "", "", "", "", "" });
+                            this.tlv_warehousereceipt.Items.Add(receiptItem);
+                            foreach (DataRow blockRow in blockRows)
                             {
-                                string str4 = row2[MyKeys.WarehouseReceiptDetail_res_bncode].ToString();
-                                MemberClient.Controls.TreeListViewItem item2 = new MemberClient.Controls.TreeListViewItem(str4, 3);
-                                item2.Tag = row2;
-                                string str5 = string.Empty;
-                                if (row2.Table.Columns.Contains(MyKeys.WarehouseReceiptDetail_res_san))
+                                string bncode = blockRow[MyKeys.WarehouseReceiptDetail_res_bncode].ToString();
+                                MemberClient.Controls.TreeListViewItem blockItem = new MemberClient.Controls.TreeListViewItem(bncode, 3);
+                                blockItem.Tag = blockRow;
+                                string san = string.Empty;
+                                if (blockRow.Table.Columns.Contains(MyKeys.WarehouseReceiptDetail_res_san))
                                 {
-                                    str5 = row2[MyKeys.WarehouseReceiptDetail_res_san].ToString();
+                                    san = blockRow[MyKeys.WarehouseReceiptDetail_res_san].ToString();
                                 }
-                                string str6 = string.Empty;
-                                if (row2.Table.Columns.Contains(MyKeys.WarehouseReceiptDetail_res_dan))
+                                string dan = string.Empty;
+                                if (blockRow.Table.Columns.Contains(MyKeys.WarehouseReceiptDetail_res_dan))
                                 {
-                                    str6 = row2[MyKeys.WarehouseReceiptDetail_res_dan].ToString();
+                                    dan = blockRow[MyKeys.WarehouseReceiptDetail_res_dan].ToString();
                                 }
-                                string str7 = string.Empty;
-                                if (row2.Table.Columns.Contains(MyKeys.WarehouseReceiptDetail_res_qly))
+                                string qly = string.Empty;
+                                if (blockRow.Table.Columns.Contains(MyKeys.WarehouseReceiptDetail_res_qly))
                                 {
-                                    str7 = row2[MyKeys.WarehouseReceiptDetail_res_qly].ToString();
+                                    qly = blockRow[MyKeys.WarehouseReceiptDetail_res_qly].ToString();
                                 }
-                                string str8 = string.Empty;
-                                if (row2.Table.Columns.Contains(MyKeys.WarehouseReceiptDetail_res_wghtsd))
+                                string wghtsd = string.Empty;
+                                if (blockRow.Table.Columns.Contains(MyKeys.WarehouseReceiptDetail_res_wghtsd))
                                 {
-                                    str8 = row2[MyKeys.WarehouseReceiptDetail_res_wghtsd].ToString();
+                                    wghtsd = blockRow[MyKeys.WarehouseReceiptDetail_res_wghtsd].ToString();
                                 }
-                                string str9 = string.Empty;
-                                if (row2.Table.Columns.Contains(MyKeys.WarehouseReceiptDetail_res_wght))
+                                string wght = string.Empty;
+                                if (blockRow.Table.Columns.Contains(MyKeys.WarehouseReceiptDetail_res_wght))
                                 {
-                                    str9 = row2[MyKeys.WarehouseReceiptDetail_res_wght].ToString();
+                                    wght = blockRow[MyKeys.WarehouseReceiptDetail_res_wght].ToString();
                                 }
-                                item2.SubItems.AddRange(new string[] { str2, str3, str5, str6, str7, str8, str9 });
-                                itm.Items.Add(item2);
+                                blockItem.SubItems.AddRange(new string[] { ctname, whname, san, dan, qly, wghtsd, wght });
+                                receiptItem.Items.Add(blockItem);
                             }
                         }
                     }
@@ -710,10 +710,10 @@ namespace MemberClient
                     case 0x32ca:
                         if (msg.MsgType == enHSMessageType.Receive)
                         {
-                            DataTable table2 = msg.Content as DataTable;
-                            if (table2 != null)
+                            DataTable blockTable = msg.Content as DataTable;
+                            if (blockTable != null)
                             {
-                                this.m_dtDataTable_Sub = table2;
+                                this.m_dtDataTable_Sub = blockTable;
                                 this.InitTreeListViewData();
                             }
                         }
