@@ -15,6 +15,7 @@ namespace MemberClient
         private int m_interval = 500;
         private List<Quote> m_quotes;
         private Timer m_timer;
+        private bool m_bStarted;
         private ReceivedQuoteHandler m_tseListenerEvent;
 
         public event ReceivedQuoteHandler ReceivedQuoteEvent
@@ -88,20 +89,32 @@ namespace MemberClient
 
         private void m_timer_Elapsed(object sender, ElapsedEventArgs e)
         {
-            // Stopping during the callback keeps ticks from overlapping while listeners run; Start
-            // afterwards re-arms the timer.
-            this.Stop();
-            // One quote per tick: with 500 ms and three pending quote types, the last one goes out
-            // about 1.5 s later.
-            Quote quote = this.Dequeue();
-            if (quote != null)
+            // Stopping during the callback keeps ticks from overlapping while listeners run; the
+            // timer is re-armed afterwards, even when a listener throws, unless Stop was called.
+            this.m_timer.Stop();
+            try
             {
-                // Writes an informational line through the exception log, carrying the contract id
-                // and the quote's n.
-                Program.g_HSLog.Write(new Exception(string.Format("合约:{0};接受行情{1}", this.Contractid, quote.n)));
-                this.RaiseReceivedQuoteEvent(quote);
+                // One quote per tick: with 500 ms and three pending quote types, the last one goes
+                // out about 1.5 s later.
+                Quote quote = this.Dequeue();
+                if (quote != null)
+                {
+                    // Writes an informational line through the exception log, carrying the contract
+                    // id and the quote's n.
+                    Program.g_HSLog.Write(new Exception(string.Format("合约:{0};接受行情{1}", this.Contractid, quote.n)));
+                    this.RaiseReceivedQuoteEvent(quote);
+                }
             }
-            this.Start();
+            finally
+            {
+                lock (this.m_timer)
+                {
+                    if (this.m_bStarted)
+                    {
+                        this.m_timer.Start();
+                    }
+                }
+            }
         }
 
         public void RaiseReceivedQuoteEvent(Quote quote)
@@ -177,12 +190,20 @@ namespace MemberClient
 
         public void Start()
         {
-            this.m_timer.Start();
+            lock (this.m_timer)
+            {
+                this.m_bStarted = true;
+                this.m_timer.Start();
+            }
         }
 
         public void Stop()
         {
-            this.m_timer.Stop();
+            lock (this.m_timer)
+            {
+                this.m_bStarted = false;
+                this.m_timer.Stop();
+            }
         }
     }
 }

@@ -277,6 +277,7 @@ namespace MemberClient
                 msgStruct.Receiver = Program.g_BizComm.ServiceIdentity;
                 Dictionary<string, object> dicContent = new Dictionary<string, object>();
                 dicContent.Add(MyKeys.MoneyInOutForm_req_did, GlobalInfo.g_oLoginInfo.m_oTraderInfo.m_lDid);
+                dicContent.Add(MyKeys.BankInfo_bankid, ((KeyValuePair<string, string>)cb_bank.SelectedItem).Key);
                 if (rb_money_in.Checked)
                 {
                     dicContent.Add(MyKeys.MoneyInOutForm_req_type, (int)enHSRequestType.MoneyIn);

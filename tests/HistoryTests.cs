@@ -166,7 +166,7 @@ namespace MemberClient.Tests
             return ((TraderFundInfo)funds.Content).m_dbMoneyInTotal;
         }
 
-        // A deposit with the fund password moves the funds (amount shown in words); a wrong fund password is refused.
+        // A deposit with the fund password to the chosen bank moves the funds (amount shown in words); a wrong fund password is refused.
         [Fact]
         public void Deposit_moves_funds_and_a_wrong_fund_password_is_refused()
         {

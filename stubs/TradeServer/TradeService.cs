@@ -559,12 +559,14 @@ namespace TradeServer
             };
         }
 
-        /// <summary>出入金:核对资金密码,出金不超过可出资金</summary>
+        /// <summary>出入金:核对资金密码与签约银行,出金不超过可出资金</summary>
         private object MoneyInOut(JToken body)
         {
             Account acc = Acc(body, MyKeys.MoneyInOutForm_req_did);
             if (acc.mpwd != Str(body, MyKeys.MoneyInOutForm_req_mpwd))
                 throw new RefuseException(-300001, "资金密码错误");
+            if (!acc.banks.Any(b => b.bankid == Str(body, MyKeys.BankInfo_bankid)))
+                throw new RefuseException(-300005, "银行未签约");
             decimal money = Dec(body, MyKeys.MoneyInOutForm_req_money);
             if (money <= 0 || decimal.Round(money, 2) != money)
                 throw new RefuseException(-300002, "金额错误");
